@@ -1,0 +1,9 @@
+using System;
+
+namespace BizCom.Enum
+{
+    public enum XiuState
+    {
+        None, Sure, Receive, Ing, Finish, Apply
+    }
+}
