@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using Castle.ActiveRecord;
 using NHibernate.Criterion;
-using Winner.Persistence;
 
 namespace BizCom
 {

@@ -3,7 +3,6 @@ using System.Data;
 using System.Text;
 using Castle.ActiveRecord;
 using NHibernate.Criterion;
-using Winner.Persistence;
 
 namespace BizCom
 {

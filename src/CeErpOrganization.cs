@@ -1,7 +1,6 @@
 using System.Data;
 using Castle.ActiveRecord;
 using NHibernate.Criterion;
-using Winner.Persistence;
 
 namespace BizCom
 {

@@ -5,7 +5,6 @@ using Castle.ActiveRecord;
 using NHibernate;
 using NHibernate.Criterion;
 
-using Common;
 
 namespace BizCom
 {

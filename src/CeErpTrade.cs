@@ -3,7 +3,6 @@ using System.Text;
 using Castle.ActiveRecord;
 using NHibernate.Criterion;
 
-using Common;
 using System;
 
 namespace BizCom

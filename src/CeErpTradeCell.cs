@@ -5,7 +5,6 @@ using Castle.ActiveRecord.Queries;
 using NHibernate;
 using NHibernate.Criterion;
 
-using E_Pack.Common;
 using System.Text;
 
 namespace BizCom

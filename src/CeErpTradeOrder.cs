@@ -4,7 +4,6 @@ using System.Text;
 using Castle.ActiveRecord;
 using NHibernate.Criterion;
 
-using Common;
 
 namespace BizCom
 {

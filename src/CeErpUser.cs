@@ -4,7 +4,6 @@ using System.Text;
 using Castle.ActiveRecord;
 using NHibernate;
 
-using Common;
 using Castle.ActiveRecord.Queries;
 using Expression = NHibernate.Criterion.Expression;
 using Order = NHibernate.Criterion.Order;

@@ -1,0 +1,20 @@
+// Stand-in for Castle ActiveRecord (not served by NuGet): an HQL query with positional parameters,
+// run by ActiveRecordBase.ExecuteQuery.
+using System;
+
+namespace Castle.ActiveRecord.Queries
+{
+    public class SimpleQuery
+    {
+        public SimpleQuery(Type returnType, string hql, params object[] positionalParameters)
+        {
+            ReturnType = returnType;
+            Hql = hql;
+            PositionalParameters = positionalParameters;
+        }
+
+        public Type ReturnType { get; }
+        public string Hql { get; }
+        public object[] PositionalParameters { get; }
+    }
+}
