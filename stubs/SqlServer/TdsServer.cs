@@ -258,20 +258,20 @@ namespace SqlServerStandIn
                 }
                 U16();
                 List<Param> ps = new List<Param>();
-                while (pos < m.Length && m[pos] != 0x80 && m[pos] != 0xFF)
-                {
-                    Param p = new Param();
-                    int n = m[pos++];
-                    p.Name = Encoding.Unicode.GetString(m, pos, n * 2);
-                    pos += n * 2;
-                    p.Output = (m[pos++] & 0x01) != 0;
-                    ReadTypeInfo(p);
-                    p.Value = ReadValue(p);
-                    ps.Add(p);
-                }
                 Sink sink = new Sink(w, 0xFF);
                 try
                 {
+                    while (pos < m.Length && m[pos] != 0x80 && m[pos] != 0xFF)
+                    {
+                        Param p = new Param();
+                        int n = m[pos++];
+                        p.Name = Encoding.Unicode.GetString(m, pos, n * 2);
+                        pos += n * 2;
+                        p.Output = (m[pos++] & 0x01) != 0;
+                        ReadTypeInfo(p);
+                        p.Value = ReadValue(p);
+                        ps.Add(p);
+                    }
                     Dictionary<string, object> result;
                     if (proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
                     {
@@ -388,8 +388,11 @@ namespace SqlServerStandIn
                     case 0xA5: case 0xAD:
                         p.MaxLen = U16();
                         break;
+                    case 0x63: case 0x23:
+                        pos += 4 + 5;
+                        break;
                     default:
-                        throw new IOException("unsupported parameter type 0x" + p.Type.ToString("X2"));
+                        throw new TSqlException("Unsupported parameter type 0x" + p.Type.ToString("X2") + ".");
                 }
                 p.TypeEnd = pos;
             }
@@ -430,6 +433,13 @@ namespace SqlServerStandIn
                     }
                     if (p.Type == 0xA5 || p.Type == 0xAD) return data;
                     return p.Type == 0xE7 || p.Type == 0xEF ? Encoding.Unicode.GetString(data) : Latin.GetString(data);
+                }
+                if (p.Type == 0x63 || p.Type == 0x23)
+                {
+                    int n = BitConverter.ToInt32(m, pos);
+                    pos += 4;
+                    if (n < 0) return null;
+                    return (p.Type == 0x63 ? Encoding.Unicode : Latin).GetString(ReadBytes(n));
                 }
                 int len = m[pos++];
                 if (len == 0) return null;
