@@ -183,7 +183,7 @@ namespace BizCom
             for (int i = st; i < st + et; i++)
             {
                 string lineName = prev + (i < 10 ? "0" + i : i.ToString());
-                sb.AppendFormat("insert into {0}(parentid,name,sort,pemShop)values({1},'{2}',{3}) ;", table, parentId, lineName.Replace("'", "''"), i);
+                sb.AppendFormat("insert into {0}(parentid,name,sort,pemShop)values({1},'{2}',{3},'{4}') ;", table, parentId, lineName.Replace("'", "''"), i, (pemShop ?? "").Replace("'", "''"));
             }
 
             TransExecuteNonQuery(sb.ToString());
