@@ -1,0 +1,107 @@
+using System;
+using System.Data;
+using System.Linq;
+using Xunit;
+
+namespace BizCom.Tests
+{
+    [Collection("Database")]
+    public class PermissionTests
+    {
+        static int[] Ids(DataTable t) => t.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["ID"])).OrderBy(i => i).ToArray();
+
+        static T Module<T>(string name, bool isDel = false) where T : DicSysBase, new()
+        {
+            T m = new T { Name = name, IsDel = isDel };
+            m.Create();
+            return m;
+        }
+
+        [Fact]
+        public void ErpPermissionsAreSavedAndReadForDepartmentsAndPosts()
+        {
+            int a = Module<CeErpModular>("p8 a").ID, b = Module<CeErpModular>("p8 b").ID;
+            CeErpPermission.SaveOrgPermission("801", a + "," + b);
+            CeErpPermission.SavePostPermission("81", "801", b.ToString());
+            Assert.Equal(new[] { a, b }, Ids(CeErpPermission.GetPermission("0", "801")));
+            Assert.Equal(new[] { b }, Ids(CeErpPermission.GetPermission("81", "801")));
+            Assert.Equal(new[] { b }, Ids(CeErpPermission.GetErpPermission(81)));
+            Assert.Equal("p8 b", CeErpPermission.GetErpPermission(81).Rows[0]["Name"]);
+            Assert.Contains(a, Ids(CeErpPermission.GetErpAllPermission()));
+        }
+
+        [Fact]
+        public void BackOfficePermissionsAreSavedReadAndDeleted()
+        {
+            int a = Module<XModular>("x8 a").ID, b = Module<XModular>("x8 b").ID;
+            XPermission.SavePermission("82", "802", a + "," + b);
+            XPermission.SavePermission("82", "802", b.ToString());
+            Assert.Equal(new[] { b }, Ids(XPermission.GetPermission("82")));
+            XPermission.Del(XPermission.FindFirst(NHibernate.Criterion.Restrictions.Eq("UserID", 82)).ID);
+            Assert.Empty(XPermission.GetPermission("82").Rows);
+        }
+
+        [Fact]
+        public void SaveOrgPermissionReplacesTheDepartmentsSetAndKeepsPostRows()
+        {
+            int a = Module<CeErpModular>("r8 a").ID, b = Module<CeErpModular>("r8 b").ID, c = Module<CeErpModular>("r8 c").ID;
+            CeErpPermission.SaveOrgPermission("811", a + "," + b);
+            CeErpPermission.SavePostPermission("83", "811", a.ToString());
+            CeErpPermission.SaveOrgPermission("811", c.ToString());
+            Assert.Throws<FormatException>(() => CeErpPermission.SaveOrgPermission("811", a + ","));
+            Assert.Equal(new[] { c }, Ids(CeErpPermission.GetPermission("0", "811")));
+            Assert.Equal(new[] { a }, Ids(CeErpPermission.GetPermission("83", "811")));
+        }
+
+        [Fact]
+        public void GetErpPermissionSkipsDeletedModules()
+        {
+            int kept = Module<CeErpModular>("r8 kept").ID, deleted = Module<CeErpModular>("r8 deleted", isDel: true).ID;
+            CeErpPermission.SavePostPermission("84", "812", kept + "," + deleted);
+            Assert.Equal(new[] { kept }, Ids(CeErpPermission.GetErpPermission(84)));
+        }
+
+        [Fact]
+        public void OrganisationsPostsAndUserPostsAreReadAndDeleted()
+        {
+            CeErpOrganization site = new CeErpOrganization { Name = "o9 site", Path = "" };
+            site.Create();
+            CeErpOrganization dept = new CeErpOrganization { Name = "o9 dept", ParentID = site.ID, Path = "|" + site.ID + "|" };
+            dept.Create();
+            Assert.Contains(dept.ID, Ids(CeErpOrganization.Get()));
+            Assert.Equal(new[] { site.ID, dept.ID }, Ids(CeErpOrganization.Get(site.ID)));
+            Assert.Contains(site.ID, Ids(CeErpOrganization.GetSite()));
+            Assert.DoesNotContain(dept.ID, Ids(CeErpOrganization.GetSite()));
+
+            CeErpPost post = new CeErpPost { Name = "o9 post", OrgID = dept.ID };
+            post.Create();
+            Assert.Equal(0, CeErpPost.Del(post.ID, dept.ID + 1));
+            Assert.Equal(1, CeErpPost.Del(post.ID, dept.ID));
+
+            CeErpUserPost first = new CeErpUserPost { UserID = 901, OrgID = dept.ID, PostID = post.ID };
+            first.Create();
+            CeErpUserPost second = new CeErpUserPost { UserID = 901, OrgID = dept.ID };
+            second.Create();
+            Assert.Equal(second.ID, CeErpUserPost.Get(901, second.ID).ID);
+            Assert.Null(CeErpUserPost.Get(902, second.ID));
+            Assert.Equal(first.ID, CeErpUserPost.GetByUserID(901).ID);
+            CeErpUserPost.Del(first.ID, "902");
+            Assert.NotNull(CeErpUserPost.Get(901, first.ID));
+            CeErpUserPost.Del(first.ID, "901");
+            CeErpUserPost.Del(second.ID);
+            Assert.Null(CeErpUserPost.GetByUserID(901));
+        }
+
+        [Fact]
+        public void OrganisationDescendantsMatchWholePathSegments()
+        {
+            CeErpOrganization org = new CeErpOrganization { Name = "r9 org", Path = "" };
+            org.Create();
+            CeErpOrganization child = new CeErpOrganization { Name = "r9 child", ParentID = org.ID, Path = "|" + org.ID + "|" };
+            child.Create();
+            CeErpOrganization other = new CeErpOrganization { Name = "r9 other", Path = "|" + org.ID + "1|" };
+            other.Create();
+            Assert.Equal(new[] { org.ID, child.ID }, Ids(CeErpOrganization.Get(org.ID)));
+        }
+    }
+}
