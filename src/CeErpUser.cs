@@ -320,7 +320,7 @@ namespace BizCom
         {
             StringBuilder strSql = new StringBuilder();
             strSql.AppendFormat("select OnDuty from view_ErpUser where id = {0};", id);
-            return ExecuteNonQuery(strSql.ToString());
+            return Convert.ToInt32(ExecuteScalar(strSql.ToString()));
         }
         #endregion
     }

@@ -141,6 +141,24 @@ namespace BizCom
         public DateTime? AddTime { get; set; }
 
 
+        private string _userName = "";
+        [Property]
+        public string UserName
+        {
+            set { _userName = value; }
+            get { return _userName; }
+        }
+
+
+        private string _email = "";
+        [Property]
+        public string Email
+        {
+            set { _email = value; }
+            get { return _email; }
+        }
+
+
         #region ExtendMethod
         public static void Del(object id)
         {
