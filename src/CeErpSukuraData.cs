@@ -44,6 +44,7 @@ namespace BizCom
             CeErpSukuraData ceErpSukuraData = new CeErpSukuraData();
             ceErpSukuraData.tid = tid;
             ceErpSukuraData.type = type;
+            ceErpSukuraData.Create();
         }
 
         public static void Del(string id)

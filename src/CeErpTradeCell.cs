@@ -671,7 +671,7 @@ namespace BizCom
         public static CeErpTradeCell Get(int id)
 		{
 			// Returns null, not an exception, when no row has this id.
-			return CeErpTradeCell.FindFirst( Expression.Eq("id",id));
+			return CeErpTradeCell.FindFirst( Expression.Eq("ID",id));
 		}
         public static void Del(object id)
 		{
