@@ -262,8 +262,6 @@ namespace BizCom
                     }
                 }
             }
-            // designPrice and modifyPrice are never assigned from the price row here, so the
-            // computed realPrice stays 0.
             double realPrice = 0, designPrice = 0, modifyPrice = 0;
 
             CeErpDesignerBill model = GetByTid(tid);
@@ -272,6 +270,8 @@ namespace BizCom
             CeErpProductPrice mo = CeErpProductPrice.GetByPType(pid, band);
             if (mo == null)
                 return;
+            designPrice = mo.designPrice;
+            modifyPrice = mo.modifyPrice;
 
             realPrice = designPrice * model.designNum + modifyPrice * model.modifyNum;
 

@@ -79,11 +79,10 @@ namespace BizCom
         }
         public static CeWithdraw GetByTidAndStatus(string tid, int status)
         {
-            // AllEq compares each entry as an equality; status is passed as text, so the
-            // comparison relies on the database converting it.
-            Dictionary<string, string> param = new Dictionary<string, string>();
+            // AllEq compares each entry as an equality; each value has its property's type.
+            Dictionary<string, object> param = new Dictionary<string, object>();
             param.Add("tid", tid);
-            param.Add("status", status.ToString());
+            param.Add("status", status);
             return FindFirst(
                 Restrictions.AllEq(param)
                 );

@@ -510,6 +510,10 @@ namespace SqlServerStandIn
             db.CreateFunction("replicate", (string s, long n) => s == null ? null : string.Concat(Enumerable.Repeat(s, (int)Math.Max(n, 0))));
             db.CreateFunction("right", (string s, long n) => s == null ? null : s.Substring(Math.Max(0, s.Length - (int)n)));
             db.CreateFunction("left", (string s, long n) => s == null ? null : s.Substring(0, Math.Min(s.Length, (int)n)));
+            // Dates compare as dates, so a datetime column equals '2026-12-01' at midnight, as in SQL Server.
+            db.CreateCollation("DATETIME", (a, b) =>
+                DateTime.TryParse(a, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime x) && DateTime.TryParse(b, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime y)
+                    ? x.CompareTo(y) : string.Compare(a, b, StringComparison.OrdinalIgnoreCase));
             Run("CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, definition TEXT)");
         }
 
@@ -783,7 +787,7 @@ namespace SqlServerStandIn
         }
 
         /// <summary>CREATE TABLE: IDENTITY primary keys become SQLite autoincrement keys, an IDENTITY column that is
-        /// not the key is filled with max+1 by a trigger, and text columns compare case-insensitively.</summary>
+        /// not the key is filled with max+1 by a trigger, text columns compare case-insensitively and dates as dates.</summary>
         void CreateTable(List<Token> t, Scope scope)
         {
             int open = t.FindIndex(k => k.IsOp("("));
@@ -861,7 +865,8 @@ namespace SqlServerStandIn
             }
             if (identity && key) return column + " INTEGER PRIMARY KEY AUTOINCREMENT" + rest;
             if (identity) identities.Add(column);
-            return column + " " + type + (key ? " PRIMARY KEY" : "") + (Translator.IsCharType(type) ? " COLLATE NOCASE" : "") + rest;
+            string collation = Translator.IsCharType(type) ? " COLLATE NOCASE" : type.StartsWith("date", StringComparison.OrdinalIgnoreCase) || type.Equals("smalldatetime", StringComparison.OrdinalIgnoreCase) ? " COLLATE DATETIME" : "";
+            return column + " " + type + (key ? " PRIMARY KEY" : "") + collation + rest;
         }
 
         /// <summary>A value converted to what a variable of the T-SQL type holds (numbers as long/double, dates as text).</summary>
