@@ -499,7 +499,6 @@ namespace SqlServerStandIn
     {
         const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
         readonly SqliteConnection db;
-        bool inTransaction;
 
         public Engine(string file)
         {
@@ -528,11 +527,15 @@ namespace SqlServerStandIn
             }
         }
 
-        public void Begin() { Run("BEGIN IMMEDIATE"); inTransaction = true; }
+        public void Begin() => Run("BEGIN IMMEDIATE");
 
-        public void Commit() { if (inTransaction) Run("COMMIT"); inTransaction = false; }
+        public void Commit() => Run("COMMIT");
 
-        public void Rollback() { if (inTransaction) Run("ROLLBACK"); inTransaction = false; }
+        /// <summary>Rolls back unless SQLite has already ended the transaction.</summary>
+        public void Rollback()
+        {
+            if (SQLitePCL.raw.sqlite3_get_autocommit(db.Handle) == 0) Run("ROLLBACK");
+        }
 
         /// <summary>Runs a batch; variables (may be empty) are those bound by sp_executesql.</summary>
         public void RunBatch(string sql, Dictionary<string, Variable> vars, IResultSink sink)
