@@ -647,7 +647,7 @@ namespace SqlServerStandIn
                     cmd.CommandText = "INSERT INTO __procs (name, definition) VALUES (@n, @d)";
                     cmd.Parameters.AddWithValue("@n", name);
                     cmd.Parameters.AddWithValue("@d", q.Text);
-                    Execute(cmd, null, scope);
+                    Execute(cmd);
                 }
                 scope.Sink.Done(0, null);
                 return;
@@ -682,11 +682,11 @@ namespace SqlServerStandIn
                 cmd.CommandText = sql;
                 foreach (string name in tokens.Where(k => k.Kind == TokKind.Var && !k.Text.StartsWith("@@")).Select(k => k.Text).Distinct(StringComparer.OrdinalIgnoreCase))
                     cmd.Parameters.AddWithValue(name, Lookup(scope, name).Value ?? DBNull.Value);
-                return Execute(cmd, sql, scope);
+                return Execute(cmd);
             }
         }
 
-        ResultSet Execute(SqliteCommand cmd, string sql, Scope scope)
+        ResultSet Execute(SqliteCommand cmd)
         {
             try
             {
@@ -816,7 +816,7 @@ namespace SqlServerStandIn
             using (SqliteCommand cmd = db.CreateCommand())
             {
                 cmd.CommandText = sb.ToString();
-                Execute(cmd, cmd.CommandText, scope);
+                Execute(cmd);
             }
             foreach (string column in identities)
             {
@@ -826,7 +826,7 @@ namespace SqlServerStandIn
                         "CREATE TRIGGER \"{0}_{1}_identity\" AFTER INSERT ON {2} WHEN NEW.{3} IS NULL BEGIN " +
                         "UPDATE {2} SET {3} = (SELECT ifnull(max({3}), 0) + 1 FROM {2}) WHERE rowid = NEW.rowid; END",
                         table.Trim('"'), column.Trim('"'), table, column);
-                    Execute(cmd, cmd.CommandText, scope);
+                    Execute(cmd);
                 }
             }
             scope.Sink.Done(0, null);
