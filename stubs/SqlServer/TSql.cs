@@ -214,7 +214,7 @@ namespace SqlServerStandIn
                 {
                     string name = t[p++].Text;
                     if (Peek != null && Peek.Is("AS")) p++;
-                    string type = TypeName();
+                    string type = TypeName(t, ref p);
                     List<Token> init = null;
                     if (Peek != null && Peek.IsOp("=")) { p++; init = Expression(true); }
                     d.Vars.Add((name, type, init));
@@ -244,11 +244,11 @@ namespace SqlServerStandIn
             return new SqlStmt { T = Simple() };
         }
 
-        /// <summary>A type such as int, varchar(20) or decimal(10,2), as text.</summary>
-        string TypeName()
+        /// <summary>A type such as int, varchar(20) or decimal(10,2), as text; p moves past it.</summary>
+        public static string TypeName(List<Token> t, ref int p)
         {
             StringBuilder sb = new StringBuilder(t[p++].Text);
-            if (Peek != null && Peek.IsOp("("))
+            if (p < t.Count && t[p].IsOp("("))
             {
                 while (!t[p].IsOp(")")) sb.Append(t[p++].Text);
                 sb.Append(t[p++].Text);
@@ -566,15 +566,14 @@ namespace SqlServerStandIn
             {
                 string param = t[p++].Text;
                 if (t[p].Is("AS")) p++;
-                StringBuilder type = new StringBuilder(t[p++].Text);
-                if (t[p].IsOp("(")) { while (!t[p].IsOp(")")) type.Append(t[p++].Text); type.Append(t[p++].Text); }
+                string type = Parser.TypeName(t, ref p);
                 object value = null;
                 if (t[p].IsOp("=")) { p++; value = Scalar(new List<Token> { t[p++] }, scope); }
                 if (t[p].Is("OUTPUT") || t[p].Is("OUT")) p++;
                 int found = args.FindIndex(a => string.Equals(a.Name, param, StringComparison.OrdinalIgnoreCase));
                 if (found < 0 && index < args.Count && string.IsNullOrEmpty(args[index].Name)) found = index;
                 if (found >= 0) value = args[found].Value;
-                scope.Vars[param] = new Variable { Type = type.ToString(), Value = Coerce(type.ToString(), value) };
+                scope.Vars[param] = new Variable { Type = type, Value = Coerce(type, value) };
                 index++;
                 if (t[p].IsOp(",")) p++;
             }

@@ -223,7 +223,7 @@ namespace SqlServerStandIn
                     Engine.RunBatch(sql, new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase), sink);
                     w.Done(0xFD, 0, 0, 0);
                 }
-                catch (Exception e) when (e is TSqlException || e is FormatException || e is InvalidCastException || e is OverflowException)
+                catch (Exception e) when (IsSqlError(e))
                 {
                     w.Error(e.Message);
                     w.Done(0xFD, 0x0002, 0, 0);
@@ -314,7 +314,7 @@ namespace SqlServerStandIn
                     }
                     w.Done(0xFE, 0, 0, 0);
                 }
-                catch (Exception e) when (e is TSqlException || e is FormatException || e is InvalidCastException || e is OverflowException)
+                catch (Exception e) when (IsSqlError(e))
                 {
                     w.Error(e.Message);
                     w.Done(0xFE, 0x0002, 0, 0);
@@ -354,6 +354,9 @@ namespace SqlServerStandIn
                     w.Done(0xFD, 0x0002, 0, 0);
                 }
             }
+
+            /// <summary>Errors that go back to the client as a SQL error: the SQL's own, and values that do not convert.</summary>
+            static bool IsSqlError(Exception e) => e is TSqlException || e is FormatException || e is InvalidCastException || e is OverflowException;
 
             int U16()
             {
