@@ -38,7 +38,7 @@ namespace BizCom.Tests
             Assert.Equal(user.ID, CeErpUser.GetByLogin("j10", "pw3").ID);
 
             DbHelper.DbConn.ExecuteNonQuery("insert into ce_erpperson(Code) values('j10 person')");
-            int personId = Convert.ToInt32(DbHelper.DbConn.ExecuteScalar("select max(ID) from ce_erpperson"));
+            int personId = Database.Scalar("select max(ID) from ce_erpperson");
             CeErpUserInfo.OpenAccount(personId, "first");
             Assert.Equal(0, CeErpUser.GetByLogin("j10 person", "first").State);
             CeErpUserInfo.Del(personId, "");
@@ -99,7 +99,7 @@ namespace BizCom.Tests
             DbHelper.DbConn.ExecuteNonQuery("insert into lc_user(UserName,NickName,Mobile,Email,PassWord) values('j12c','nick12','13700000012','c@j12.test','x')");
             Assert.True(SUser.CheckExitsNickName("nick12"));
             Assert.True(SUser.CheckUser("c@j12.test"));
-            int lcId = Convert.ToInt32(DbHelper.DbConn.ExecuteScalar("select ID from lc_user where UserName='j12c'"));
+            int lcId = Database.Scalar("select ID from lc_user where UserName='j12c'");
             SUser.ResetPwd(lcId.ToString());
             Assert.Equal("4kTUiQQOdDM=", DbHelper.DbConn.ExecuteScalar("select PassWord from lc_user where ID=" + lcId));
 
@@ -146,12 +146,12 @@ namespace BizCom.Tests
         public void UserInfoOpenAccountCreatesTheLoginOnceAndReactivatesIt()
         {
             DbHelper.DbConn.ExecuteNonQuery("insert into ce_erpperson(Code) values('r10 person')");
-            int personId = Convert.ToInt32(DbHelper.DbConn.ExecuteScalar("select max(ID) from ce_erpperson"));
+            int personId = Database.Scalar("select max(ID) from ce_erpperson");
             CeErpUserInfo.OpenAccount(personId, "pw");
             CeErpUserInfo.FreezeAccount(personId);
             Assert.Equal(1, CeErpUser.GetByLogin("r10 person", "pw").State);
             CeErpUserInfo.OpenAccount(personId, "other");
-            Assert.Equal(1, Convert.ToInt32(DbHelper.DbConn.ExecuteScalar("select count(0) from ce_erpuser where PersonID=" + personId)));
+            Assert.Equal(1, Database.Scalar("select count(0) from ce_erpuser where PersonID=" + personId));
             Assert.Equal(0, CeErpUser.GetByLogin("r10 person", "pw").State);
         }
 

@@ -7,8 +7,6 @@ namespace BizCom.Tests
     [Collection("Database")]
     public class AfterSaleTests
     {
-        static int Scalar(string sql) => Convert.ToInt32(DbHelper.DbConn.ExecuteScalar(sql));
-
         [Fact]
         public void AfterSaleRecordsAreFoundAndDeleted()
         {
@@ -54,7 +52,7 @@ namespace BizCom.Tests
             new CeWithdraw { tid = "w17", status = 1 }.Create();
             Assert.NotNull(CeWithdraw.GetByTid("w17"));
             Assert.NotNull(CeWithdraw.GetByTidAndStatus("w17", 1));
-            CeWithdraw.Del(Scalar("select id from CE_Withdraw where tid='w17'"));
+            CeWithdraw.Del(Database.Scalar("select id from CE_Withdraw where tid='w17'"));
             Assert.Null(CeWithdraw.GetByTid("w17"));
             CeErpTradeSample sample = new CeErpTradeSample { ctid = "t17" };
             sample.Create();
@@ -115,21 +113,21 @@ namespace BizCom.Tests
             Assert.Equal(1, CeErpDesignerBill.GetByTid("d18b").isDel);
             CeErpProductPrice.Del("x");
             CeErpProductPrice.Del(paper.ID);
-            Assert.Equal(0, Scalar("select count(0) from CE_ErpProductPrice where pType=19"));
+            Assert.Equal(0, Database.Scalar("select count(0) from CE_ErpProductPrice where pType=19"));
 
             new CeErpDesignInfo { type = 1, tarId = 3, shopId = 4, designId = 18 }.Create();
             Assert.NotNull(CeErpDesignInfo.GetByShopDesign(3, 4, 18));
             Assert.Null(CeErpDesignInfo.GetByShopDesign(3, 5, 18));
             new CeErpDesignerFinishRateNew { did = 18, ctime = new DateTime(2026, 12, 1) }.Create();
             CeErpDesignerFinishRateNew.Del("2026-12-01");
-            Assert.Equal(0, Scalar("select count(0) from Ce_ErpDesignerFinishRateNew where did=18"));
+            Assert.Equal(0, Database.Scalar("select count(0) from Ce_ErpDesignerFinishRateNew where did=18"));
             CeErpDesignerBillLog log = new CeErpDesignerBillLog();
             log.Create();
             CeErpDesignerBillLog.Del(log.ID);
             CeErpDesignerFinishRate rate = new CeErpDesignerFinishRate();
             rate.Create();
             CeErpDesignerFinishRate.Del(rate.ID);
-            Assert.Equal(0, Scalar("select count(0) from CE_ErpDesignerBillLog where ID=" + log.ID) + Scalar("select count(0) from CE_ErpDesignerFinishRate where ID=" + rate.ID));
+            Assert.Equal(0, Database.Scalar("select count(0) from CE_ErpDesignerBillLog where ID=" + log.ID) + Database.Scalar("select count(0) from CE_ErpDesignerFinishRate where ID=" + rate.ID));
         }
 
         [Fact]

@@ -1,5 +1,8 @@
 using System;
+using System.Data;
 using System.IO;
+using System.Linq;
+using SQLData;
 using SqlServerStandIn;
 using Xunit;
 
@@ -21,6 +24,12 @@ namespace BizCom.Tests
         }
 
         public void Dispose() => server.Dispose();
+
+        /// <summary>The first value of a query, as an int (0 for none).</summary>
+        public static int Scalar(string sql) => Convert.ToInt32(DbHelper.DbConn.ExecuteScalar(sql));
+
+        /// <summary>The ID column of a table, in ascending order.</summary>
+        public static int[] Ids(DataTable t) => t.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["ID"])).OrderBy(i => i).ToArray();
     }
 
     [CollectionDefinition("Database")]

@@ -18,8 +18,6 @@ namespace BizCom.Tests
             return m;
         }
 
-        static int[] Ids(DataTable t) => t.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["ID"])).ToArray();
-
         [Fact]
         public void ErpModulesAreListedByOrgRoleAndOperation()
         {
@@ -30,17 +28,17 @@ namespace BizCom.Tests
             new CeErpPermission { OrgID = 701, PostID = 3, ModularID = button.ID }.Create();
             DbHelper.DbConn.ExecuteNonQuery("insert into LC_SysRoleToResource(RoleID,ResCode) values(71,'j7 button')");
 
-            Assert.Contains(page.ID, Ids(CeErpModular.GetModular()));
-            Assert.DoesNotContain(gone.ID, Ids(CeErpModular.GetModular()));
-            Assert.Equal(new[] { page.ID }, Ids(CeErpModular.GetOrgModular("701")));
-            Assert.Contains(page.ID, Ids(CeErpModular.GetModularNoOperate()));
-            Assert.DoesNotContain(button.ID, Ids(CeErpModular.GetModularNoOperate()));
-            Assert.Equal(new[] { button.ID }, Ids(CeErpModular.GetResourceByRoleID(71)));
+            Assert.Contains(page.ID, Database.Ids(CeErpModular.GetModular()));
+            Assert.DoesNotContain(gone.ID, Database.Ids(CeErpModular.GetModular()));
+            Assert.Equal(new[] { page.ID }, Database.Ids(CeErpModular.GetOrgModular("701")));
+            Assert.Contains(page.ID, Database.Ids(CeErpModular.GetModularNoOperate()));
+            Assert.DoesNotContain(button.ID, Database.Ids(CeErpModular.GetModularNoOperate()));
+            Assert.Equal(new[] { button.ID }, Database.Ids(CeErpModular.GetResourceByRoleID(71)));
 
             CeErpModular.BuilderOperate(page.ID.ToString());
             new CeErpPermission { OrgID = 701, ModularID = page.ID, PostID = 4 }.Create();
             CeErpModular.AddPermission(button.ID.ToString());
-            Assert.Equal(new[] { 701 }, Ids(ComBase<CeErpPermission>.SimpleQuery(0, "OrgID as ID", "", "PostID=4 and ModularID=" + button.ID)));
+            Assert.Equal(new[] { 701 }, Database.Ids(ComBase<CeErpPermission>.SimpleQuery(0, "OrgID as ID", "", "PostID=4 and ModularID=" + button.ID)));
         }
 
         [Fact]
@@ -51,10 +49,10 @@ namespace BizCom.Tests
             new CeErpPermission { OrgID = 702, ModularID = page.ID }.Create();
             DbHelper.DbConn.ExecuteNonQuery("insert into LC_SysRoleToResource(RoleID,ResCode) values(72,'x7 page')");
 
-            Assert.Contains(button.ID, Ids(XModular.GetModular()));
-            Assert.Equal(new[] { page.ID }, Ids(XModular.GetOrgModular("702")));
-            Assert.DoesNotContain(button.ID, Ids(XModular.GetModularNoOperate()));
-            Assert.Equal(new[] { page.ID }, Ids(XModular.GetResourceByRoleID(72)));
+            Assert.Contains(button.ID, Database.Ids(XModular.GetModular()));
+            Assert.Equal(new[] { page.ID }, Database.Ids(XModular.GetOrgModular("702")));
+            Assert.DoesNotContain(button.ID, Database.Ids(XModular.GetModularNoOperate()));
+            Assert.Equal(new[] { page.ID }, Database.Ids(XModular.GetResourceByRoleID(72)));
             XModular.BuilderOperate(page.ID.ToString());
             Assert.Equal(5, XModular.GetModular().Select("ParentID=" + page.ID).Length);
         }

@@ -8,8 +8,6 @@ namespace BizCom.Tests
     [Collection("Database")]
     public class OrderTests
     {
-        static int Scalar(string sql) => Convert.ToInt32(DbHelper.DbConn.ExecuteScalar(sql));
-
         [Fact]
         public void OrdersSubOrdersAndItemsAreFoundClonedAndDeleted()
         {
@@ -31,7 +29,7 @@ namespace BizCom.Tests
             Assert.Equal(cell.ctid, ((CeErpTradeCell)cell.Clone()).ctid);
             new CeErpTradeCell { ctid = "o14-3", ptid = "o14-1" }.Create();
             CeErpTradeCell.UpdateRelationOrder("o14-1");
-            Assert.Equal(1, Scalar("select count(0) from S_BuChaJia where ctid='o14-1'"));
+            Assert.Equal(1, Database.Scalar("select count(0) from S_BuChaJia where ctid='o14-1'"));
             CeErpTradeCell.Del(cell.ID);
             CeErpTradeCell.DelByCtid("C1_o14-2");
             Assert.Null(CeErpTradeCell.GetByCtid("o14-1"));
@@ -39,7 +37,7 @@ namespace BizCom.Tests
 
             new CeErpTradeOrder { oid = "oid14", tid = "o14", title = "item" }.Create();
             Assert.Equal("item", CeErpTradeOrder.GetByOid("oid14").title);
-            CeErpTradeOrder.Del(Scalar("select ID from CE_ErpTradeOrder where oid='oid14'"));
+            CeErpTradeOrder.Del(Database.Scalar("select ID from CE_ErpTradeOrder where oid='oid14'"));
             Assert.Null(CeErpTradeOrder.GetByOid("oid14"));
 
             CeErpTradeCellExtend.createInfo("o14-1", 20, 30);
@@ -53,7 +51,7 @@ namespace BizCom.Tests
         {
             CeErpTradeCellExtend.createInfo("r14 ext");
             CeErpTradeCellExtend.createInfo("r14 ext", 20, 40);
-            Assert.Equal(1, Scalar("select count(0) from Ce_ErpTradeCellExtend where ctid='r14 ext'"));
+            Assert.Equal(1, Database.Scalar("select count(0) from Ce_ErpTradeCellExtend where ctid='r14 ext'"));
             CeErpTradeCellExtend ext = CeErpTradeCellExtend.getByTid("r14 ext");
             Assert.Equal((20, 40), (ext.orderType, ext.orderFrom));
         }
@@ -67,8 +65,8 @@ namespace BizCom.Tests
             CeErpTradeCell.UpdateRelationOrder("r14q");
             CeErpTradeCell.UpdateRelationOrder("S_r14p");
             CeErpTradeCell.UpdateRelationOrder("");
-            Assert.Equal(1, Scalar("select count(0) from S_BuChaJia where ctid='C1_r14p'"));
-            Assert.Equal(0, Scalar("select count(0) from S_BuChaJia where ctid in ('r14q','S_r14p','r14p')"));
+            Assert.Equal(1, Database.Scalar("select count(0) from S_BuChaJia where ctid='C1_r14p'"));
+            Assert.Equal(0, Database.Scalar("select count(0) from S_BuChaJia where ctid in ('r14q','S_r14p','r14p')"));
         }
 
         [Fact]
@@ -78,23 +76,23 @@ namespace BizCom.Tests
             CeErpTradeLog.AddLog("l15", 20, 1, "made");
             Assert.Equal(1, CeErpTradeLog.GetByTidAndStatus("l15", 20));
             Assert.Equal(0, CeErpTradeLog.GetByTidAndStatus("l15", 30));
-            CeErpTradeLog.Del(Scalar("select ID from CE_ErpTradeLog where tid='l15' and OrderState=20"));
+            CeErpTradeLog.Del(Database.Scalar("select ID from CE_ErpTradeLog where tid='l15' and OrderState=20"));
             Assert.Equal(0, CeErpTradeLog.GetByTidAndStatus("l15", 20));
 
             XLog.SaveLog(1501, "plain");
             XLog.SaveLog(1501, "failed", new InvalidOperationException("why"));
-            Assert.Equal(1, Scalar("select count(0) from X_Log where UserID=1501 and Msg='failed|||why'"));
-            XLog.Del(Scalar("select ID from X_Log where UserID=1501 and Msg='plain'"));
-            Assert.Equal(1, Scalar("select count(0) from X_Log where UserID=1501"));
+            Assert.Equal(1, Database.Scalar("select count(0) from X_Log where UserID=1501 and Msg='failed|||why'"));
+            XLog.Del(Database.Scalar("select ID from X_Log where UserID=1501 and Msg='plain'"));
+            Assert.Equal(1, Database.Scalar("select count(0) from X_Log where UserID=1501"));
 
             Log_Login.Save("l15 user", "10.1.5.1", false, "bad password");
-            Assert.Equal(0, Scalar("select is_success from Log_Login where user_name='l15 user' and err_msg='bad password'"));
+            Assert.Equal(0, Database.Scalar("select is_success from Log_Login where user_name='l15 user' and err_msg='bad password'"));
 
             MemoryAppender lines = new MemoryAppender();
             ((log4net.Repository.Hierarchy.Logger)log4net.LogManager.GetLogger(typeof(LogOperate).Assembly, "LogOperate").Logger).AddAppender(lines);
             LogOperate.Save(15, "l15 user", "10.1.5.1", "/orders");
             Assert.Contains("pagePath:/orders", lines.GetEvents()[0].RenderedMessage);
-            Assert.Equal(0, Scalar("select count(0) from LogOperate"));
+            Assert.Equal(0, Database.Scalar("select count(0) from LogOperate"));
         }
 
         [Fact]
@@ -118,11 +116,11 @@ namespace BizCom.Tests
             Assert.Equal("rejected", DbHelper.DbConn.ExecuteScalar("select message from CE_ErpTradeSpu where isSync=1 and ID=" + spu.ID));
 
             CeErpSukuraData.createInfo("s16", 3);
-            Assert.Equal(1, Scalar("select count(0) from CE_ErpSukuraData where tid='s16' and type=3"));
-            int id = Scalar("select ID from CE_ErpSukuraData where tid='s16'");
+            Assert.Equal(1, Database.Scalar("select count(0) from CE_ErpSukuraData where tid='s16' and type=3"));
+            int id = Database.Scalar("select ID from CE_ErpSukuraData where tid='s16'");
             CeErpSukuraData.Del("not a number");
             CeErpSukuraData.Del(id.ToString());
-            Assert.Equal(0, Scalar("select count(0) from CE_ErpSukuraData where tid='s16'"));
+            Assert.Equal(0, Database.Scalar("select count(0) from CE_ErpSukuraData where tid='s16'"));
         }
     }
 }

@@ -8,8 +8,6 @@ namespace BizCom.Tests
     [Collection("Database")]
     public class PermissionTests
     {
-        static int[] Ids(DataTable t) => t.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["ID"])).OrderBy(i => i).ToArray();
-
         static T Module<T>(string name, bool isDel = false) where T : DicSysBase, new()
         {
             T m = new T { Name = name, IsDel = isDel };
@@ -23,11 +21,11 @@ namespace BizCom.Tests
             int a = Module<CeErpModular>("p8 a").ID, b = Module<CeErpModular>("p8 b").ID;
             CeErpPermission.SaveOrgPermission("801", a + "," + b);
             CeErpPermission.SavePostPermission("81", "801", b.ToString());
-            Assert.Equal(new[] { a, b }, Ids(CeErpPermission.GetPermission("0", "801")));
-            Assert.Equal(new[] { b }, Ids(CeErpPermission.GetPermission("81", "801")));
-            Assert.Equal(new[] { b }, Ids(CeErpPermission.GetErpPermission(81)));
+            Assert.Equal(new[] { a, b }, Database.Ids(CeErpPermission.GetPermission("0", "801")));
+            Assert.Equal(new[] { b }, Database.Ids(CeErpPermission.GetPermission("81", "801")));
+            Assert.Equal(new[] { b }, Database.Ids(CeErpPermission.GetErpPermission(81)));
             Assert.Equal("p8 b", CeErpPermission.GetErpPermission(81).Rows[0]["Name"]);
-            Assert.Contains(a, Ids(CeErpPermission.GetErpAllPermission()));
+            Assert.Contains(a, Database.Ids(CeErpPermission.GetErpAllPermission()));
         }
 
         [Fact]
@@ -36,7 +34,7 @@ namespace BizCom.Tests
             int a = Module<XModular>("x8 a").ID, b = Module<XModular>("x8 b").ID;
             XPermission.SavePermission("82", "802", a + "," + b);
             XPermission.SavePermission("82", "802", b.ToString());
-            Assert.Equal(new[] { b }, Ids(XPermission.GetPermission("82")));
+            Assert.Equal(new[] { b }, Database.Ids(XPermission.GetPermission("82")));
             XPermission.Del(XPermission.FindFirst(NHibernate.Criterion.Restrictions.Eq("UserID", 82)).ID);
             Assert.Empty(XPermission.GetPermission("82").Rows);
         }
@@ -49,8 +47,8 @@ namespace BizCom.Tests
             CeErpPermission.SavePostPermission("83", "811", a.ToString());
             CeErpPermission.SaveOrgPermission("811", c.ToString());
             Assert.Throws<FormatException>(() => CeErpPermission.SaveOrgPermission("811", a + ","));
-            Assert.Equal(new[] { c }, Ids(CeErpPermission.GetPermission("0", "811")));
-            Assert.Equal(new[] { a }, Ids(CeErpPermission.GetPermission("83", "811")));
+            Assert.Equal(new[] { c }, Database.Ids(CeErpPermission.GetPermission("0", "811")));
+            Assert.Equal(new[] { a }, Database.Ids(CeErpPermission.GetPermission("83", "811")));
         }
 
         [Fact]
@@ -58,7 +56,7 @@ namespace BizCom.Tests
         {
             int kept = Module<CeErpModular>("r8 kept").ID, deleted = Module<CeErpModular>("r8 deleted", isDel: true).ID;
             CeErpPermission.SavePostPermission("84", "812", kept + "," + deleted);
-            Assert.Equal(new[] { kept }, Ids(CeErpPermission.GetErpPermission(84)));
+            Assert.Equal(new[] { kept }, Database.Ids(CeErpPermission.GetErpPermission(84)));
         }
 
         [Fact]
@@ -68,10 +66,10 @@ namespace BizCom.Tests
             site.Create();
             CeErpOrganization dept = new CeErpOrganization { Name = "o9 dept", ParentID = site.ID, Path = "|" + site.ID + "|" };
             dept.Create();
-            Assert.Contains(dept.ID, Ids(CeErpOrganization.Get()));
-            Assert.Equal(new[] { site.ID, dept.ID }, Ids(CeErpOrganization.Get(site.ID)));
-            Assert.Contains(site.ID, Ids(CeErpOrganization.GetSite()));
-            Assert.DoesNotContain(dept.ID, Ids(CeErpOrganization.GetSite()));
+            Assert.Contains(dept.ID, Database.Ids(CeErpOrganization.Get()));
+            Assert.Equal(new[] { site.ID, dept.ID }, Database.Ids(CeErpOrganization.Get(site.ID)));
+            Assert.Contains(site.ID, Database.Ids(CeErpOrganization.GetSite()));
+            Assert.DoesNotContain(dept.ID, Database.Ids(CeErpOrganization.GetSite()));
 
             CeErpPost post = new CeErpPost { Name = "o9 post", OrgID = dept.ID };
             post.Create();
@@ -101,7 +99,7 @@ namespace BizCom.Tests
             child.Create();
             CeErpOrganization other = new CeErpOrganization { Name = "r9 other", Path = "|" + org.ID + "1|" };
             other.Create();
-            Assert.Equal(new[] { org.ID, child.ID }, Ids(CeErpOrganization.Get(org.ID)));
+            Assert.Equal(new[] { org.ID, child.ID }, Database.Ids(CeErpOrganization.Get(org.ID)));
         }
     }
 }
