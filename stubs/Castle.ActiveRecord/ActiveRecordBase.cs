@@ -73,7 +73,7 @@ namespace Castle.ActiveRecord
             IType[] types = new IType[args.Length];
             for (int i = 0; i < types.Length; i++)
                 types[i] = NHibernateUtil.String;
-            return Execute(session => Convert.ToInt64(session.CreateCriteria(typeof(T))
+            return Execute(session => Convert.ToInt64(CreateCriteria(session)
                 .Add(Expression.Sql(filter, args, types))
                 .SetProjection(Projections.RowCount())
                 .UniqueResult()) > 0);
@@ -89,11 +89,19 @@ namespace Castle.ActiveRecord
             Execute<object>(session => { session.Update(instance); return null; });
         }
 
+        /// <summary>A query by T itself; refused when T is not mapped, as a class without [ActiveRecord] would query every subclass's table.</summary>
+        static ICriteria CreateCriteria(ISession session)
+        {
+            if (!Attribute.IsDefined(typeof(T), typeof(ActiveRecordAttribute), false))
+                throw new InvalidOperationException(typeof(T).Name + " is not an ActiveRecord class; query its mapped subclass");
+            return session.CreateCriteria(typeof(T));
+        }
+
         static T[] Find(int max, ICriterion[] criteria)
         {
             return Execute(session =>
             {
-                ICriteria c = session.CreateCriteria(typeof(T));
+                ICriteria c = CreateCriteria(session);
                 foreach (ICriterion criterion in criteria)
                     c.Add(criterion);
                 if (max > 0)
