@@ -1262,7 +1262,7 @@ SELECT p.ID, p.OrgID, p.UserID, p.ModularID, m.Name, m.Tag, m.Url, m.Icon, m.Par
 FROM X_Permission p JOIN X_Modular m ON m.ID = p.ModularID
 GO
 CREATE VIEW view_ErpUser AS
-SELECT u.ID, u.InfoID, u.Account, u.Name, u.State, u.isOpen, i.OnDuty
+SELECT u.ID, u.InfoID, u.Account, u.Name, u.State, u.isOpen, isnull(i.OnDuty, 0) AS OnDuty
 FROM CE_ErpUser u LEFT JOIN CE_ErpUserInfo i ON i.ID = u.InfoID
 GO
 

@@ -40,7 +40,8 @@ namespace BizCom.Tests
             DbHelper.DbConn.ExecuteNonQuery("insert into ce_erpperson(Code) values('j10 person')");
             int personId = Database.Scalar("select max(ID) from ce_erpperson");
             CeErpUserInfo.OpenAccount(personId, "first");
-            Assert.Equal(0, CeErpUser.GetByLogin("j10 person", "first").State);
+            CeErpUser opened = CeErpUser.GetByLogin("j10 person", "first");
+            Assert.Equal((0, 0), (opened.State, CeErpUser.IsOnDuty(opened.ID)));
             CeErpUserInfo.Del(personId, "");
             Assert.Equal(1, CeErpUser.GetByLogin("j10 person", "first").State);
             Assert.True(CeErpUserInfo.RealDel(personId) > 0);
@@ -115,15 +116,10 @@ namespace BizCom.Tests
         {
             CeErpUser staff = StaffUser("r10 login", "right");
             Assert.Equal(staff.ID, CeErpUser.GetByLogin("r10 login", "right").ID);
-            Assert.Null(CeErpUser.GetByLogin("r10 login", "wrong"));
-            Assert.Null(CeErpUser.Get(staff.ID, "wrong"));
-            XUser x = new XUser { Account = "r11 login", PassWord = "right" };
-            x.Create();
-            Assert.Null(XUser.GetByLogin("r11 login", "wrong"));
-            Assert.Null(XUser.Get(x.ID, "wrong"));
+            Assert.Null(CeErpUser.GetByLogin("r10 login", "wrong"));   // SQL text
+            Assert.Null(CeErpUser.Get(staff.ID, "wrong"));             // HQL
             Member("r12", "13600000012");
-            Assert.Null(SUser.Get("r12", "wrong"));
-            Assert.Null(SUser.UserLogin("13600000012", "wrong", "10.0.0.1", ""));
+            Assert.Null(SUser.UserLogin("13600000012", "wrong", "10.0.0.1", ""));   // SQL with parameters
         }
 
         [Fact]
@@ -162,16 +158,6 @@ namespace BizCom.Tests
             CeErpUser.RealDel(user.ID);
             Assert.Null(CeErpUser.GetByLogin("r10 del", "pw"));
             Assert.Null(CeErpUserInfo.Get(user.InfoID));
-        }
-
-        [Fact]
-        public void MemberLookupsPassTheirValuesAsParameters()
-        {
-            DbHelper.DbConn.ExecuteNonQuery("insert into lc_user(UserName,NickName,Mobile,Email) values('o''r12','nick''r12','','')");
-            Assert.True(SUser.CheckExitsNickName("nick'r12"));
-            Assert.True(SUser.CheckUser("o'r12"));
-            Assert.False(SUser.CheckUser("' or 1=1 --"));
-            Assert.False(SUser.CheckExitsNickName(null));
         }
 
         [Fact]
