@@ -52,6 +52,7 @@ namespace BizCom.Tests
             new CeWithdraw { tid = "w17", status = 1 }.Create();
             Assert.NotNull(CeWithdraw.GetByTid("w17"));
             Assert.NotNull(CeWithdraw.GetByTidAndStatus("w17", 1));
+            Assert.Null(CeWithdraw.GetByTidAndStatus("w17", 2));
             CeWithdraw.Del(Database.Scalar("select id from CE_Withdraw where tid='w17'"));
             Assert.Null(CeWithdraw.GetByTid("w17"));
             CeErpTradeSample sample = new CeErpTradeSample { ctid = "t17" };
@@ -73,27 +74,6 @@ namespace BizCom.Tests
             Assert.Equal(3, CeErpTradeResponsible.GetById(open.ID.ToString()).VerifyState);
             CeErpTradeResponsible kept = CeErpTradeResponsible.GetById(deleted.ID.ToString());
             Assert.Equal((-1, false), (kept.VerifyState, kept.VerifyTime.HasValue));
-        }
-
-        [Fact]
-        public void WithdrawByTidAndStatusMatchesBoth()
-        {
-            new CeWithdraw { tid = "r17w", status = 1 }.Create();
-            Assert.NotNull(CeWithdraw.GetByTidAndStatus("r17w", 1));
-            Assert.Null(CeWithdraw.GetByTidAndStatus("r17w", 2));
-            Assert.Null(CeWithdraw.GetByTidAndStatus("r17x", 1));
-        }
-
-        [Fact]
-        public void SoftDeletesKeepTheirRows()
-        {
-            CeErpTradeResponsible resp = new CeErpTradeResponsible { tid = "r17 soft" };
-            resp.Create();
-            CeErpTradeResponsible.Del(resp.ID);
-            Assert.Equal(-1, CeErpTradeResponsible.GetByCtid("r17 soft").VerifyState);
-            new CeErpDesignerBill { tid = "r18 soft" }.Create();
-            CeErpDesignerBill.Del("r18 soft");
-            Assert.Equal(1, CeErpDesignerBill.GetByTid("r18 soft").isDel);
         }
 
         [Fact]

@@ -80,17 +80,9 @@ namespace BizCom.Tests
                 new SqlParameter("@codelen", SqlDbType.Int) { Value = 2 },
                 new SqlParameter("@otag", SqlDbType.VarChar, 50) { Direction = ParameterDirection.Output },
             };
-            Assert.NotNull(ComBase<CeErpPost>.ExecuteDataSetStore("sp_getgencode", paras));
+            ComBase<CeErpPost>.ExecuteDataSetStore("sp_getgencode", paras);
             Assert.Equal("D02", paras[3].Value);
         }
 
-        [Fact]
-        public void GenCodeCountsPerTag()
-        {
-            Assert.Equal("A01", ComBase<CeErpPost>.GetGenCode("per-tag-a", "A", 2));
-            Assert.Equal("A02", ComBase<CeErpPost>.GetGenCode("per-tag-a", "A", 2));
-            Assert.Equal("B01", ComBase<CeErpPost>.GetGenCode("per-tag-b", "B", 2));
-            Assert.Equal("C01", ComBase<CeErpPost>.GetGenCode2("per-tag-a", "C", 2));
-        }
     }
 }

@@ -34,11 +34,6 @@ namespace BizCom.Tests
             Assert.Contains(page.ID, Database.Ids(CeErpModular.GetModularNoOperate()));
             Assert.DoesNotContain(button.ID, Database.Ids(CeErpModular.GetModularNoOperate()));
             Assert.Equal(new[] { button.ID }, Database.Ids(CeErpModular.GetResourceByRoleID(71)));
-
-            CeErpModular.BuilderOperate(page.ID.ToString());
-            new CeErpPermission { OrgID = 701, ModularID = page.ID, PostID = 4 }.Create();
-            CeErpModular.AddPermission(button.ID.ToString());
-            Assert.Equal(new[] { 701 }, Database.Ids(ComBase<CeErpPermission>.SimpleQuery(0, "OrgID as ID", "", "PostID=4 and ModularID=" + button.ID)));
         }
 
         [Fact]

@@ -18,9 +18,9 @@ namespace BizCom.Tests
         [Fact]
         public void ErpPermissionsAreSavedAndReadForDepartmentsAndPosts()
         {
-            int a = Module<CeErpModular>("p8 a").ID, b = Module<CeErpModular>("p8 b").ID;
+            int a = Module<CeErpModular>("p8 a").ID, b = Module<CeErpModular>("p8 b").ID, deleted = Module<CeErpModular>("p8 deleted", isDel: true).ID;
             CeErpPermission.SaveOrgPermission("801", a + "," + b);
-            CeErpPermission.SavePostPermission("81", "801", b.ToString());
+            CeErpPermission.SavePostPermission("81", "801", b + "," + deleted);
             Assert.Equal(new[] { a, b }, Database.Ids(CeErpPermission.GetPermission("0", "801")));
             Assert.Equal(new[] { b }, Database.Ids(CeErpPermission.GetPermission("81", "801")));
             Assert.Equal(new[] { b }, Database.Ids(CeErpPermission.GetErpPermission(81)));
@@ -52,20 +52,13 @@ namespace BizCom.Tests
         }
 
         [Fact]
-        public void GetErpPermissionSkipsDeletedModules()
-        {
-            int kept = Module<CeErpModular>("r8 kept").ID, deleted = Module<CeErpModular>("r8 deleted", isDel: true).ID;
-            CeErpPermission.SavePostPermission("84", "812", kept + "," + deleted);
-            Assert.Equal(new[] { kept }, Database.Ids(CeErpPermission.GetErpPermission(84)));
-        }
-
-        [Fact]
         public void OrganisationsPostsAndUserPostsAreReadAndDeleted()
         {
             CeErpOrganization site = new CeErpOrganization { Name = "o9 site", Path = "" };
             site.Create();
             CeErpOrganization dept = new CeErpOrganization { Name = "o9 dept", ParentID = site.ID, Path = "|" + site.ID + "|" };
             dept.Create();
+            new CeErpOrganization { Name = "o9 other", Path = "|" + site.ID + "1|" }.Create();
             Assert.Contains(dept.ID, Database.Ids(CeErpOrganization.Get()));
             Assert.Equal(new[] { site.ID, dept.ID }, Database.Ids(CeErpOrganization.Get(site.ID)));
             Assert.Contains(site.ID, Database.Ids(CeErpOrganization.GetSite()));
@@ -88,18 +81,6 @@ namespace BizCom.Tests
             CeErpUserPost.Del(first.ID, "901");
             CeErpUserPost.Del(second.ID);
             Assert.Null(CeErpUserPost.GetByUserID(901));
-        }
-
-        [Fact]
-        public void OrganisationDescendantsMatchWholePathSegments()
-        {
-            CeErpOrganization org = new CeErpOrganization { Name = "r9 org", Path = "" };
-            org.Create();
-            CeErpOrganization child = new CeErpOrganization { Name = "r9 child", ParentID = org.ID, Path = "|" + org.ID + "|" };
-            child.Create();
-            CeErpOrganization other = new CeErpOrganization { Name = "r9 other", Path = "|" + org.ID + "1|" };
-            other.Create();
-            Assert.Equal(new[] { org.ID, child.ID }, Database.Ids(CeErpOrganization.Get(org.ID)));
         }
     }
 }
