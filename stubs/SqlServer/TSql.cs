@@ -65,14 +65,8 @@ namespace SqlServerStandIn
                 int start = i;
                 if (char.IsWhiteSpace(c)) { i++; continue; }
                 if (c == '-' && i + 1 < n && s[i + 1] == '-') { while (i < n && s[i] != '\n') i++; continue; }
-                if (c == '/' && i + 1 < n && s[i + 1] == '*')
-                {
-                    int end = s.IndexOf("*/", i + 2, StringComparison.Ordinal);
-                    i = end < 0 ? n : end + 2;
-                    continue;
-                }
                 if ((c == 'N' || c == 'n') && i + 1 < n && s[i + 1] == '\'') { i++; c = '\''; }
-                if (c == '\'' || c == '[' || c == '"')
+                if (c == '\'' || c == '[')
                 {
                     char close = c == '[' ? ']' : c;
                     StringBuilder sb = new StringBuilder();
@@ -91,27 +85,21 @@ namespace SqlServerStandIn
                     list.Add(new Token { Kind = c == '\'' ? TokKind.Str : TokKind.Ident, Text = sb.ToString(), Pos = start });
                     continue;
                 }
-                if (c == '@' || char.IsLetter(c) || c == '_' || c == '#')
+                if (c == '@' || char.IsLetter(c) || c == '_')
                 {
                     i++;
-                    while (i < n && (char.IsLetterOrDigit(s[i]) || s[i] == '_' || s[i] == '@' || s[i] == '$' || s[i] == '#')) i++;
+                    while (i < n && (char.IsLetterOrDigit(s[i]) || s[i] == '_' || s[i] == '@')) i++;
                     list.Add(new Token { Kind = c == '@' ? TokKind.Var : TokKind.Word, Text = s.Substring(start, i - start), Pos = start });
                     continue;
                 }
                 if (char.IsDigit(c) || (c == '.' && i + 1 < n && char.IsDigit(s[i + 1])))
                 {
                     while (i < n && (char.IsDigit(s[i]) || s[i] == '.')) i++;
-                    if (i < n && (s[i] == 'e' || s[i] == 'E'))
-                    {
-                        i++;
-                        if (i < n && (s[i] == '+' || s[i] == '-')) i++;
-                        while (i < n && char.IsDigit(s[i])) i++;
-                    }
                     list.Add(new Token { Kind = TokKind.Num, Text = s.Substring(start, i - start), Pos = start });
                     continue;
                 }
                 string two = i + 1 < n ? s.Substring(i, 2) : "";
-                if (two == "<=" || two == ">=" || two == "<>" || two == "!=" || two == "||")
+                if (two == "<=" || two == ">=" || two == "<>" || two == "!=")
                 {
                     list.Add(new Token { Kind = TokKind.Op, Text = two, Pos = start });
                     i += 2;
@@ -136,15 +124,12 @@ namespace SqlServerStandIn
 
     sealed class SetStmt : Stmt { public string Name; public List<Token> Expr; }
 
-    sealed class NoOpStmt : Stmt { }
-
     /// <summary>Splits a batch into statements; semicolons are optional, as in T-SQL.</summary>
     sealed class Parser
     {
         static readonly HashSet<string> StartWords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
-            "SELECT", "INSERT", "UPDATE", "DELETE", "DECLARE", "SET", "IF", "BEGIN", "END", "ELSE", "CREATE",
-            "EXEC", "EXECUTE", "RETURN", "WHILE", "PRINT", "DROP", "TRUNCATE", "COMMIT", "ROLLBACK", "ALTER"
+            "SELECT", "INSERT", "UPDATE", "DELETE", "DECLARE", "SET", "IF", "BEGIN", "END", "ELSE", "CREATE"
         };
 
         readonly List<Token> t;
@@ -222,7 +207,7 @@ namespace SqlServerStandIn
                     p++;
                 }
             }
-            if (k.Is("SET") && p + 1 < t.Count && t[p + 1].Kind == TokKind.Var)
+            if (k.Is("SET"))
             {
                 p += 2;
                 string name = t[p - 1].Text;
@@ -230,12 +215,7 @@ namespace SqlServerStandIn
                 p++;
                 return new SetStmt { Name = name, Expr = Expression(false) };
             }
-            if (k.Is("SET"))
-            {
-                Simple();
-                return new NoOpStmt();
-            }
-            if (k.Is("CREATE") && p + 1 < t.Count && (t[p + 1].Is("PROCEDURE") || t[p + 1].Is("PROC") || t[p + 1].Is("VIEW")))
+            if (k.Is("CREATE") && p + 1 < t.Count && (t[p + 1].Is("PROCEDURE") || t[p + 1].Is("VIEW")))
             {
                 SqlStmt s = new SqlStmt { T = t.GetRange(p, t.Count - p), Text = src.Substring(k.Pos) };
                 p = t.Count;
@@ -260,16 +240,14 @@ namespace SqlServerStandIn
         List<Token> Expression(bool stopAtComma)
         {
             List<Token> list = new List<Token>();
-            int depth = 0, cases = 0;
+            int depth = 0;
             while (p < t.Count)
             {
                 Token k = t[p];
                 if (depth == 0)
                 {
                     if (k.IsOp(";") || (stopAtComma && k.IsOp(","))) break;
-                    if (k.Is("CASE")) cases++;
-                    else if (k.Is("END") && cases > 0) cases--;
-                    else if (list.Count > 0 && k.Kind == TokKind.Word && StartWords.Contains(k.Text)) break;
+                    if (list.Count > 0 && k.Kind == TokKind.Word && StartWords.Contains(k.Text)) break;
                 }
                 if (k.IsOp("(")) depth++;
                 else if (k.IsOp(")")) depth--;
@@ -283,7 +261,7 @@ namespace SqlServerStandIn
         List<Token> Simple()
         {
             List<Token> list = new List<Token>();
-            int depth = 0, cases = 0;
+            int depth = 0;
             bool sawSet = false, sawSelect = false;
             Token first = Peek;
             while (p < t.Count)
@@ -292,14 +270,10 @@ namespace SqlServerStandIn
                 if (depth == 0)
                 {
                     if (k.IsOp(";")) { p++; break; }
-                    if (k.Is("CASE")) cases++;
-                    else if (k.Is("END")) { if (cases == 0) break; cases--; }
-                    else if (k.Is("ELSE") && cases == 0) break;
-                    else if (list.Count > 0 && k.Kind == TokKind.Word && StartWords.Contains(k.Text))
+                    if (k.Is("END") || k.Is("ELSE")) break;
+                    if (list.Count > 0 && k.Kind == TokKind.Word && StartWords.Contains(k.Text))
                     {
-                        Token prev = list[list.Count - 1];
                         bool continues =
-                            (k.Is("SELECT") && (prev.Is("UNION") || prev.Is("ALL") || prev.Is("EXCEPT") || prev.Is("INTERSECT"))) ||
                             (k.Is("SELECT") && first.Is("INSERT") && !sawSelect) ||
                             (k.Is("SET") && first.Is("UPDATE") && !sawSet);
                         if (!continues) break;
@@ -319,10 +293,10 @@ namespace SqlServerStandIn
     /// <summary>Turns T-SQL tokens into SQLite text.</summary>
     sealed class Translator
     {
-        static readonly HashSet<string> CharTypes = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "varchar", "nvarchar", "char", "nchar", "text", "ntext" };
+        static readonly HashSet<string> CharTypes = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "varchar", "nvarchar" };
         static readonly HashSet<string> StringFunctions = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
-            "LEFT", "RIGHT", "REPLICATE", "SUBSTRING", "LTRIM", "RTRIM", "UPPER", "LOWER", "REPLACE"
+            "RIGHT", "REPLICATE", "REPLACE"
         };
         static readonly HashSet<string> Breaks = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
@@ -371,8 +345,8 @@ namespace SqlServerStandIn
         static string Affinity(string type)
         {
             string b = type.ToLowerInvariant();
-            if (b.StartsWith("int") || b == "bigint" || b == "smallint" || b == "tinyint" || b == "bit") return "INTEGER";
-            if (b.StartsWith("float") || b == "real" || b.StartsWith("decimal") || b.StartsWith("numeric") || b == "money") return "REAL";
+            if (b == "int" || b == "bit") return "INTEGER";
+            if (b == "float") return "REAL";
             return "TEXT";
         }
 
@@ -432,7 +406,7 @@ namespace SqlServerStandIn
                     i = close;
                     continue;
                 }
-                if (k.Is("TOP") && i > from && (t[i - 1].Is("SELECT") || t[i - 1].Is("DISTINCT")))
+                if (k.Is("TOP") && i > from && t[i - 1].Is("SELECT"))
                 {
                     if (t[i + 1].IsOp("("))
                     {
@@ -473,12 +447,6 @@ namespace SqlServerStandIn
                     }
                     if (k.Is("ISNULL")) { Append(sb, "ifnull"); continue; }
                     if (k.Is("SCOPE_IDENTITY")) { Append(sb, "last_insert_rowid()"); i = close; continue; }
-                    if (k.Is("LEN")) { Append(sb, "length"); continue; }
-                }
-                if (k.Kind == TokKind.Var && k.Text.Equals("@@IDENTITY", StringComparison.OrdinalIgnoreCase))
-                {
-                    Append(sb, "last_insert_rowid()");
-                    continue;
                 }
                 Append(sb, Quote(k));
             }
@@ -508,7 +476,6 @@ namespace SqlServerStandIn
             db.CreateFunction("getdate", () => DateTime.Now.ToString(DateFormat, CultureInfo.InvariantCulture), false);
             db.CreateFunction("replicate", (string s, long n) => s == null ? null : string.Concat(Enumerable.Repeat(s, (int)Math.Max(n, 0))));
             db.CreateFunction("right", (string s, long n) => s == null ? null : s.Substring(Math.Max(0, s.Length - (int)n)));
-            db.CreateFunction("left", (string s, long n) => s == null ? null : s.Substring(0, Math.Min(s.Length, (int)n)));
             // Dates compare as dates, so a datetime column equals '2026-12-01' at midnight, as in SQL Server.
             db.CreateCollation("DATETIME", (a, b) =>
                 DateTime.TryParse(a, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime x) && DateTime.TryParse(b, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime y)
@@ -523,7 +490,7 @@ namespace SqlServerStandIn
             using (SqliteCommand cmd = db.CreateCommand())
             {
                 cmd.CommandText = sql;
-                cmd.ExecuteNonQuery();
+                Execute(cmd);
             }
         }
 
@@ -544,40 +511,29 @@ namespace SqlServerStandIn
             foreach (Stmt s in Parser.Parse(sql)) Exec(s, scope);
         }
 
-        /// <summary>Runs a stored procedure; args by name (or by position when unnamed); returns the final value of every parameter.</summary>
+        /// <summary>Runs a stored procedure; args by name; returns the final value of every parameter.</summary>
         public Dictionary<string, object> RunProc(string name, List<(string Name, object Value)> args, IResultSink sink)
         {
-            string bare = name.Substring(name.LastIndexOf('.') + 1).Trim('[', ']');
             string definition;
             using (SqliteCommand cmd = db.CreateCommand())
             {
                 cmd.CommandText = "SELECT definition FROM __procs WHERE name = @n";
-                cmd.Parameters.AddWithValue("@n", bare);
+                cmd.Parameters.AddWithValue("@n", name);
                 definition = cmd.ExecuteScalar() as string;
             }
             if (definition == null) throw new TSqlException("Could not find stored procedure '" + name + "'.");
             List<Token> t = Lexer.Lex(definition);
             Scope scope = new Scope { Vars = new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase), Sink = sink };
             int p = 3;
-            while (t[p].IsOp(".")) p += 2;
-            if (t[p].IsOp("(")) p++;
-            int index = 0;
             while (t[p].Kind == TokKind.Var)
             {
                 string param = t[p++].Text;
-                if (t[p].Is("AS")) p++;
                 string type = Parser.TypeName(t, ref p);
-                object value = null;
-                if (t[p].IsOp("=")) { p++; value = Scalar(new List<Token> { t[p++] }, scope); }
-                if (t[p].Is("OUTPUT") || t[p].Is("OUT")) p++;
+                if (t[p].Is("OUTPUT")) p++;
                 int found = args.FindIndex(a => string.Equals(a.Name, param, StringComparison.OrdinalIgnoreCase));
-                if (found < 0 && index < args.Count && string.IsNullOrEmpty(args[index].Name)) found = index;
-                if (found >= 0) value = args[found].Value;
-                scope.Vars[param] = new Variable { Type = type, Value = Coerce(type, value) };
-                index++;
+                scope.Vars[param] = new Variable { Type = type, Value = Coerce(type, found >= 0 ? args[found].Value : null) };
                 if (t[p].IsOp(",")) p++;
             }
-            if (t[p].IsOp(")")) p++;
             if (!t[p].Is("AS")) throw new TSqlException("Incorrect syntax near '" + t[p].Text + "'.");
             foreach (Stmt s in Parser.Parse(t.GetRange(p + 1, t.Count - p - 1), definition)) Exec(s, scope);
             return scope.Vars.ToDictionary(v => v.Key, v => v.Value.Value, StringComparer.OrdinalIgnoreCase);
@@ -636,15 +592,12 @@ namespace SqlServerStandIn
         void ExecSql(SqlStmt q, Scope scope)
         {
             List<Token> t = q.T;
-            if (t[0].Is("CREATE") && (t[1].Is("PROC") || t[1].Is("PROCEDURE")))
+            if (t[0].Is("CREATE") && t[1].Is("PROCEDURE"))
             {
-                int n = 2;
-                string name = t[n].Text;
-                while (n + 2 < t.Count && t[n + 1].IsOp(".")) { n += 2; name = t[n].Text; }
                 using (SqliteCommand cmd = db.CreateCommand())
                 {
                     cmd.CommandText = "INSERT INTO __procs (name, definition) VALUES (@n, @d)";
-                    cmd.Parameters.AddWithValue("@n", name);
+                    cmd.Parameters.AddWithValue("@n", t[2].Text);
                     cmd.Parameters.AddWithValue("@d", q.Text);
                     Execute(cmd);
                 }
@@ -679,7 +632,7 @@ namespace SqlServerStandIn
             using (SqliteCommand cmd = db.CreateCommand())
             {
                 cmd.CommandText = sql;
-                foreach (string name in tokens.Where(k => k.Kind == TokKind.Var && !k.Text.StartsWith("@@")).Select(k => k.Text).Distinct(StringComparer.OrdinalIgnoreCase))
+                foreach (string name in tokens.Where(k => k.Kind == TokKind.Var).Select(k => k.Text).Distinct(StringComparer.OrdinalIgnoreCase))
                     cmd.Parameters.AddWithValue(name, Lookup(scope, name).Value ?? DBNull.Value);
                 return Execute(cmd);
             }
@@ -731,16 +684,13 @@ namespace SqlServerStandIn
                 case "bit":
                     if (allLong) return ColType.Bit;
                     break;
-                case "bigint":
-                    if (allLong) return ColType.BigInt;
-                    break;
-                case "float": case "real": case "decimal": case "numeric": case "money": case "smallmoney":
+                case "float":
                     if (allNumber) return ColType.Float;
                     break;
-                case "datetime": case "date": case "datetime2": case "smalldatetime":
+                case "datetime":
                     if (v.All(x => x is string s && DateTime.TryParse(s, CultureInfo.InvariantCulture, DateTimeStyles.None, out _))) return ColType.DateTime;
                     break;
-                case "int": case "integer": case "smallint": case "tinyint": case "":
+                case "int": case "integer": case "":
                     break;
                 default:
                     return ColType.NVarChar;
@@ -807,7 +757,7 @@ namespace SqlServerStandIn
                     else if (t[end].IsOp(")") && depth-- == 0) break;
                     else if (t[end].IsOp(",") && depth == 0) break;
                 }
-                sb.Append(firstColumn ? "" : ", ").Append(ColumnDef(t.GetRange(i, end - i), identities, scope));
+                sb.Append(firstColumn ? "" : ", ").Append(ColumnDef(t.GetRange(i, end - i), identities));
                 firstColumn = false;
                 i = t[end].IsOp(",") ? end + 1 : end;
             }
@@ -831,10 +781,8 @@ namespace SqlServerStandIn
             scope.Sink.Done(0, null);
         }
 
-        string ColumnDef(List<Token> d, List<string> identities, Scope scope)
+        string ColumnDef(List<Token> d, List<string> identities)
         {
-            if (d[0].Is("PRIMARY") || d[0].Is("CONSTRAINT") || d[0].Is("UNIQUE"))
-                return Translator.Translate(d.Where(k => !k.Is("CLUSTERED") && !k.Is("NONCLUSTERED")).ToList(), scope.TypeOf);
             string column = Translator.Quote(d[0]);
             string type = d[1].Text;
             int i = 2;
@@ -853,21 +801,12 @@ namespace SqlServerStandIn
                     identity = true;
                     if (i + 1 < d.Count && d[i + 1].IsOp("(")) i = d.FindIndex(i, k => k.IsOp(")"));
                 }
-                else if (d[i].Is("PRIMARY")) { key = true; i++; if (i + 1 < d.Count && (d[i + 1].Is("CLUSTERED") || d[i + 1].Is("NONCLUSTERED"))) i++; }
-                else if (d[i].Is("NOT")) { rest.Append(" NOT NULL"); i++; }
-                else if (d[i].Is("DEFAULT"))
-                {
-                    int end = i + 2;
-                    if (d[i + 1].IsOp("(") || (d[i + 1].Kind == TokKind.Word && end < d.Count && d[end].IsOp("("))) end = d.FindLastIndex(k => k.IsOp(")")) + 1;
-                    else if (d[i + 1].IsOp("-")) end = i + 3;
-                    rest.Append(" DEFAULT (" + Translator.Translate(d.GetRange(i + 1, end - i - 1), scope.TypeOf) + ")");
-                    i = end - 1;
-                }
-                else if (d[i].Is("UNIQUE")) rest.Append(" UNIQUE");
+                else if (d[i].Is("PRIMARY")) { key = true; i++; }
+                else if (d[i].Is("DEFAULT")) rest.Append(" DEFAULT " + Translator.Quote(d[++i]));
             }
             if (identity && key) return column + " INTEGER PRIMARY KEY AUTOINCREMENT" + rest;
             if (identity) identities.Add(column);
-            string collation = Translator.IsCharType(type) ? " COLLATE NOCASE" : type.StartsWith("date", StringComparison.OrdinalIgnoreCase) || type.Equals("smalldatetime", StringComparison.OrdinalIgnoreCase) ? " COLLATE DATETIME" : "";
+            string collation = Translator.IsCharType(type) ? " COLLATE NOCASE" : type.Equals("datetime", StringComparison.OrdinalIgnoreCase) ? " COLLATE DATETIME" : "";
             return column + " " + type + (key ? " PRIMARY KEY" : "") + collation + rest;
         }
 
@@ -878,17 +817,15 @@ namespace SqlServerStandIn
             string b = type.ToLowerInvariant();
             int paren = b.IndexOf('(');
             if (paren >= 0) b = b.Substring(0, paren);
-            if (value is bool flag) value = flag ? 1L : 0L;
             if (value is DateTime date) value = date.ToString(DateFormat, CultureInfo.InvariantCulture);
             switch (b)
             {
-                case "int": case "integer": case "bigint": case "smallint": case "tinyint": case "bit":
+                case "int": case "bit":
                     return Convert.ToInt64(value is string s ? decimal.Parse(s, CultureInfo.InvariantCulture) : value, CultureInfo.InvariantCulture);
-                case "float": case "real": case "decimal": case "numeric": case "money":
+                case "float":
                     return Convert.ToDouble(value, CultureInfo.InvariantCulture);
                 default:
-                    if (Translator.IsCharType(b)) return Convert.ToString(value, CultureInfo.InvariantCulture);
-                    return value is decimal m ? (object)(double)m : value;
+                    return Translator.IsCharType(b) ? Convert.ToString(value, CultureInfo.InvariantCulture) : value;
             }
         }
     }

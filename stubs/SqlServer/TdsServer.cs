@@ -8,7 +8,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Numerics;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -129,7 +128,6 @@ namespace SqlServerStandIn
                     case 0x01: Batch(w); break;
                     case 0x03: Rpc(w); break;
                     case 0x0E: TransactionRequest(w); break;
-                    case 0x06: w.Done(0xFD, 0x0020, 0, 0); break;
                     default: return false;
                 }
                 Send(0x04, w.ToArray());
@@ -348,7 +346,7 @@ namespace SqlServerStandIn
                     }
                     w.Done(0xFD, 0, 0, 0);
                 }
-                catch (Exception e) when (e is TSqlException || e is Microsoft.Data.Sqlite.SqliteException)
+                catch (Exception e) when (IsSqlError(e))
                 {
                     w.Error(e.Message);
                     w.Done(0xFD, 0x0002, 0, 0);
@@ -371,27 +369,17 @@ namespace SqlServerStandIn
                 p.Type = m[pos++];
                 switch (p.Type)
                 {
-                    case 0x26: case 0x68: case 0x6D: case 0x6E: case 0x6F: case 0x24:
+                    case 0x26: case 0x68: case 0x6D:
                         p.MaxLen = m[pos++];
-                        break;
-                    case 0x6A: case 0x6C:
-                        p.MaxLen = m[pos++];
-                        pos++;
-                        p.Scale = m[pos++];
                         break;
                     case 0x2A:
                         p.Scale = m[pos++];
                         break;
-                    case 0x28:
-                        break;
-                    case 0xE7: case 0xEF: case 0xA7: case 0xAF:
+                    case 0xE7: case 0xA7:
                         p.MaxLen = U16();
                         pos += 5;
                         break;
-                    case 0xA5: case 0xAD:
-                        p.MaxLen = U16();
-                        break;
-                    case 0x63: case 0x23:
+                    case 0x63:
                         pos += 4 + 5;
                         break;
                     default:
@@ -410,7 +398,7 @@ namespace SqlServerStandIn
 
             object ReadValue(Param p)
             {
-                if (p.Type == 0xE7 || p.Type == 0xEF || p.Type == 0xA7 || p.Type == 0xAF || p.Type == 0xA5 || p.Type == 0xAD)
+                if (p.Type == 0xE7 || p.Type == 0xA7)
                 {
                     byte[] data;
                     if (p.MaxLen == 0xFFFF)
@@ -434,15 +422,13 @@ namespace SqlServerStandIn
                         if (n == 0xFFFF) return null;
                         data = ReadBytes(n);
                     }
-                    if (p.Type == 0xA5 || p.Type == 0xAD) return data;
-                    return p.Type == 0xE7 || p.Type == 0xEF ? Encoding.Unicode.GetString(data) : Latin.GetString(data);
+                    return (p.Type == 0xE7 ? Encoding.Unicode : Latin).GetString(data);
                 }
-                if (p.Type == 0x63 || p.Type == 0x23)
+                if (p.Type == 0x63)
                 {
                     int n = BitConverter.ToInt32(m, pos);
                     pos += 4;
-                    if (n < 0) return null;
-                    return (p.Type == 0x63 ? Encoding.Unicode : Latin).GetString(ReadBytes(n));
+                    return n < 0 ? null : Encoding.Unicode.GetString(ReadBytes(n));
                 }
                 int len = m[pos++];
                 if (len == 0) return null;
@@ -450,53 +436,28 @@ namespace SqlServerStandIn
                 switch (p.Type)
                 {
                     case 0x26:
-                        return len == 1 ? v[0] : len == 2 ? BitConverter.ToInt16(v, 0) : len == 4 ? BitConverter.ToInt32(v, 0) : BitConverter.ToInt64(v, 0);
+                        return len == 4 ? BitConverter.ToInt32(v, 0) : BitConverter.ToInt64(v, 0);
                     case 0x68:
                         return v[0] != 0 ? 1L : 0L;
                     case 0x6D:
-                        return len == 4 ? BitConverter.ToSingle(v, 0) : BitConverter.ToDouble(v, 0);
-                    case 0x6E:
-                        return len == 4 ? BitConverter.ToInt32(v, 0) / 10000.0 : (((long)BitConverter.ToInt32(v, 0) << 32) | BitConverter.ToUInt32(v, 4)) / 10000.0;
-                    case 0x6F:
-                        if (len == 4) return new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(v, 0)).AddMinutes(BitConverter.ToUInt16(v, 2));
-                        return new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(v, 0)).AddTicks((long)Math.Round(BitConverter.ToUInt32(v, 4) * (TimeSpan.TicksPerSecond / 300.0)));
-                    case 0x28:
-                        return new DateTime(1, 1, 1).AddDays(v[0] | (v[1] << 8) | (v[2] << 16));
+                        return BitConverter.ToDouble(v, 0);
                     case 0x2A:
                         long units = 0;
                         for (int i = len - 4; i >= 0; i--) units = (units << 8) | v[i];
                         int days = v[len - 3] | (v[len - 2] << 8) | (v[len - 1] << 16);
                         return new DateTime(1, 1, 1).AddDays(days).AddTicks((long)(units * Math.Pow(10, 7 - p.Scale)));
-                    case 0x6A: case 0x6C:
-                        double magnitude = (double)new BigInteger(v.Skip(1).Concat(new byte[] { 0 }).ToArray()) / Math.Pow(10, p.Scale);
-                        return v[0] == 1 ? magnitude : -magnitude;
-                    case 0x24:
-                        return new Guid(v).ToString();
                 }
                 return null;
             }
 
-            /// <summary>An output parameter's value, in the type the client sent it with.</summary>
+            /// <summary>An output parameter's value, as the varchar or nvarchar the client sent it as.</summary>
             void WriteValue(Writer w, Param p, object value)
             {
-                switch (p.Type)
-                {
-                    case 0x26: case 0x68: case 0x6D: case 0x6F:
-                        if (value == null) { w.Byte(0); return; }
-                        ColType type = p.Type == 0x68 ? ColType.Bit : p.Type == 0x6D ? ColType.Float : p.Type == 0x6F ? ColType.DateTime : p.MaxLen == 8 ? ColType.BigInt : ColType.Int;
-                        if (p.Type == 0x26 && p.MaxLen < 4) { w.Byte((byte)p.MaxLen); w.Bytes(BitConverter.GetBytes(Convert.ToInt64(value)).Take(p.MaxLen).ToArray()); return; }
-                        w.Value(type, value);
-                        return;
-                    case 0xE7: case 0xEF: case 0xA7: case 0xAF:
-                        if (p.MaxLen == 0xFFFF) { w.Value(ColType.NVarChar, value, p.Type == 0xA7 || p.Type == 0xAF ? Latin : Encoding.Unicode); return; }
-                        if (value == null) { w.UShort(0xFFFF); return; }
-                        byte[] data = (p.Type == 0xE7 || p.Type == 0xEF ? Encoding.Unicode : Latin).GetBytes(Convert.ToString(value, CultureInfo.InvariantCulture));
-                        w.UShort(data.Length);
-                        w.Bytes(data);
-                        return;
-                    default:
-                        throw new TSqlException("Unsupported output parameter type.");
-                }
+                if (p.Type != 0xE7 && p.Type != 0xA7) throw new TSqlException("Unsupported output parameter type.");
+                if (value == null) { w.UShort(0xFFFF); return; }
+                byte[] data = (p.Type == 0xE7 ? Encoding.Unicode : Latin).GetBytes(Convert.ToString(value, CultureInfo.InvariantCulture));
+                w.UShort(data.Length);
+                w.Bytes(data);
             }
         }
 
@@ -586,7 +547,7 @@ namespace SqlServerStandIn
                 Int(1);
             }
 
-            public void Value(ColType type, object value, Encoding text = null)
+            public void Value(ColType type, object value)
             {
                 if (value is DBNull) value = null;
                 switch (type)
@@ -624,7 +585,7 @@ namespace SqlServerStandIn
                     default:
                         if (value == null) { Bytes(BitConverter.GetBytes(ulong.MaxValue)); return; }
                         string str = value is double f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture);
-                        byte[] data = (text ?? Encoding.Unicode).GetBytes(str);
+                        byte[] data = Encoding.Unicode.GetBytes(str);
                         Bytes(BitConverter.GetBytes((ulong)data.Length));
                         if (data.Length > 0) { Int(data.Length); Bytes(data); }
                         Int(0);
