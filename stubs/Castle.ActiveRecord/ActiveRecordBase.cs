@@ -1,4 +1,4 @@
-// Stand-in for Castle ActiveRecord (not served by NuGet): the finders and saves that BizCom calls,
+// Stand-in for Castle ActiveRecord: the finders and saves that BizCom calls,
 // each handed to an NHibernate session (the open TransactionScope's, else a new one per call).
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// Stand-in for Castle ActiveRecord (not served by NuGet): start-up, which maps every [ActiveRecord] class
+// Stand-in for Castle ActiveRecord: start-up, which maps every [ActiveRecord] class
 // to NHibernate by reflection (hbm XML) and builds the one session factory that all calls use.
 using System;
 using System.Collections.Generic;

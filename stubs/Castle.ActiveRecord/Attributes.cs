@@ -1,4 +1,4 @@
-// Stand-in for Castle ActiveRecord (not served by NuGet): the mapping attributes that BizCom's entities carry.
+// Stand-in for Castle ActiveRecord: the mapping attributes that BizCom's entities carry.
 using System;
 
 namespace Castle.ActiveRecord

@@ -1,4 +1,4 @@
-// Stand-in for Castle ActiveRecord (not served by NuGet): hands out NHibernate sessions for raw SQL.
+// Stand-in for Castle ActiveRecord: hands out NHibernate sessions for raw SQL.
 using System;
 using System.Data;
 using System.Data.Common;

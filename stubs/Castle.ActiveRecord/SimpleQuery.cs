@@ -1,4 +1,4 @@
-// Stand-in for Castle ActiveRecord (not served by NuGet): an HQL query with positional parameters,
+// Stand-in for Castle ActiveRecord: an HQL query with positional parameters,
 // run by ActiveRecordBase.ExecuteQuery.
 using System;
 

@@ -1,4 +1,4 @@
-// Stand-in for Castle ActiveRecord (not served by NuGet): one NHibernate session and transaction for
+// Stand-in for Castle ActiveRecord: one NHibernate session and transaction for
 // the calls made while the scope is open; committed at dispose unless VoteRollBack was called.
 using System;
 using NHibernate;

@@ -1,4 +1,4 @@
-// Stand-in for Microsoft SQL Server (which these machines cannot run).
+// Stand-in for Microsoft SQL Server.
 // Usage: dotnet run --project stubs/SqlServer -- <port> <sqlite file> [script.sql ...]
 // Runs the scripts (batches split on GO lines), then serves TDS on 127.0.0.1:<port> until stopped.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for Microsoft SQL Server (which these machines cannot run): the T-SQL that BizCom and
+// Stand-in for Microsoft SQL Server: the T-SQL that BizCom and
 // NHibernate's MsSql2008Dialect send, run on SQLite. Only that subset is handled: batches of statements,
 // TOP, isnull/getdate/SCOPE_IDENTITY/CONVERT, "+" joining strings, DECLARE/SET/SELECT @v =, IF/BEGIN/END/ELSE,
 // CREATE TABLE with IDENTITY, CREATE VIEW, CREATE PROCEDURE and running it.

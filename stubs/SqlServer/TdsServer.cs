@@ -1,4 +1,4 @@
-// Stand-in for Microsoft SQL Server (which these machines cannot run): a TDS 7.4 listener on 127.0.0.1 that
+// Stand-in for Microsoft SQL Server: a TDS 7.4 listener on 127.0.0.1 that
 // answers System.Data.SqlClient (PRELOGIN without encryption, LOGIN7 with any user, SQL batches, RPC for
 // sp_executesql and stored procedures, transaction requests) and runs the SQL on SQLite through Engine.
 using System;
