@@ -89,10 +89,10 @@ namespace Castle.ActiveRecord
             Execute<object>(session => { session.Update(instance); return null; });
         }
 
-        /// <summary>A query by T itself; refused when T is not mapped, as a class without [ActiveRecord] would query every subclass's table.</summary>
+        /// <summary>A query by T itself; refused when start-up did not map T, as NHibernate would query every mapped subclass's table.</summary>
         static ICriteria CreateCriteria(ISession session)
         {
-            if (!Attribute.IsDefined(typeof(T), typeof(ActiveRecordAttribute), false))
+            if (session.SessionFactory.GetClassMetadata(typeof(T)) == null)
                 throw new InvalidOperationException(typeof(T).Name + " is not an ActiveRecord class; query its mapped subclass");
             return session.CreateCriteria(typeof(T));
         }
