@@ -9,7 +9,8 @@ namespace BizCom.Tests
     [Collection("Database")]
     public class ModuleTests
     {
-        static T Module<T>(string name, int parentId, string path, bool isOperate = false, bool isDel = false) where T : DicSysBase, new()
+        /// <summary>A saved module (Code and Tag = name); also used by PermissionTests.</summary>
+        internal static T Module<T>(string name, int parentId = 0, string path = "", bool isOperate = false, bool isDel = false) where T : DicSysBase, new()
         {
             T m = new T { Name = name, Code = name, ParentID = parentId, Path = path, IsDel = isDel };
             typeof(T).GetProperty("isOperate").SetValue(m, isOperate);

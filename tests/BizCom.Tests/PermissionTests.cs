@@ -8,17 +8,10 @@ namespace BizCom.Tests
     [Collection("Database")]
     public class PermissionTests
     {
-        static T Module<T>(string name, bool isDel = false) where T : DicSysBase, new()
-        {
-            T m = new T { Name = name, IsDel = isDel };
-            m.Create();
-            return m;
-        }
-
         [Fact]
         public void ErpPermissionsAreSavedAndReadForDepartmentsAndPosts()
         {
-            int a = Module<CeErpModular>("p8 a").ID, b = Module<CeErpModular>("p8 b").ID, deleted = Module<CeErpModular>("p8 deleted", isDel: true).ID;
+            int a = ModuleTests.Module<CeErpModular>("p8 a").ID, b = ModuleTests.Module<CeErpModular>("p8 b").ID, deleted = ModuleTests.Module<CeErpModular>("p8 deleted", isDel: true).ID;
             CeErpPermission.SaveOrgPermission("801", a + "," + b);
             CeErpPermission.SavePostPermission("81", "801", b + "," + deleted);
             Assert.Equal(new[] { a, b }, Database.Ids(CeErpPermission.GetPermission("0", "801")));
@@ -31,7 +24,7 @@ namespace BizCom.Tests
         [Fact]
         public void BackOfficePermissionsAreSavedReadAndDeleted()
         {
-            int a = Module<XModular>("x8 a").ID, b = Module<XModular>("x8 b").ID;
+            int a = ModuleTests.Module<XModular>("x8 a").ID, b = ModuleTests.Module<XModular>("x8 b").ID;
             XPermission.SavePermission("82", "802", a + "," + b);
             XPermission.SavePermission("82", "802", b.ToString());
             Assert.Equal(new[] { b }, Database.Ids(XPermission.GetPermission("82")));
@@ -42,7 +35,7 @@ namespace BizCom.Tests
         [Fact]
         public void SaveOrgPermissionReplacesTheDepartmentsSetAndKeepsPostRows()
         {
-            int a = Module<CeErpModular>("r8 a").ID, b = Module<CeErpModular>("r8 b").ID, c = Module<CeErpModular>("r8 c").ID;
+            int a = ModuleTests.Module<CeErpModular>("r8 a").ID, b = ModuleTests.Module<CeErpModular>("r8 b").ID, c = ModuleTests.Module<CeErpModular>("r8 c").ID;
             CeErpPermission.SaveOrgPermission("811", a + "," + b);
             CeErpPermission.SavePostPermission("83", "811", a.ToString());
             CeErpPermission.SaveOrgPermission("811", c.ToString());
