@@ -92,8 +92,8 @@ namespace BizCom
         public static void Del(object id)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.AppendFormat("delete from S_ZcItem where id=" + id);
-            ExecuteNonQuery(strSql.ToString());
+            strSql.Append("delete from S_ZcItem where id=@id");
+            DbConn.ExecuteScalar(System.Data.CommandType.Text, strSql.ToString(), new SqlParameter("@id", id));
         }
 
 

@@ -61,8 +61,8 @@ namespace BizCom
         public static void Del(object id)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.AppendFormat("delete from X_Log where id=" + id);
-            ExecuteNonQuery(strSql.ToString());
+            strSql.Append("delete from X_Log where id=@id");
+            DbConn.ExecuteScalar(System.Data.CommandType.Text, strSql.ToString(), new SqlParameter("@id", id));
         }
 
         /// <summary>

@@ -49,8 +49,8 @@ namespace BizCom
         public static void Del(object id)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.AppendFormat("delete from X_Permission where id=" + id);
-            ExecuteNonQuery(strSql.ToString());
+            strSql.Append("delete from X_Permission where id=@id");
+            DbConn.ExecuteScalar(CommandType.Text, strSql.ToString(), new SqlParameter("@id", id));
         }
 
         /// <summary>
