@@ -1070,8 +1070,7 @@ CREATE TABLE CE_Withdraw (
     providerid nvarchar(200) DEFAULT '',
     creationtime datetime,
     acknowledgingtime datetime,
-    status int DEFAULT 0,
-    id int IDENTITY(1,1)
+    status int DEFAULT 0
 )
 GO
 -- LogOperate

@@ -58,18 +58,16 @@ namespace BizCom
         /// <summary>
         /// 删除
         /// </summary>
-        /// <param name="id">记录编号</param>
+        /// <param name="id">记录的tid</param>
         public static void Del(object id)
         {
-            long key;
-            if (id == null || !long.TryParse(id.ToString(), out key))
+            if (id == null)
             {
                 return;
             }
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
-            // This delete filters on an id column, while the mapped key here is tid.
-            strSql.AppendFormat("delete from CE_Withdraw where id={0}", key);
-            ExecuteNonQuery(strSql.ToString());
+            strSql.Append("delete from CE_Withdraw where tid=@tid");
+            DbConn.ExecuteScalar(System.Data.CommandType.Text, strSql.ToString(), new System.Data.SqlClient.SqlParameter("@tid", id.ToString()));
         }
         public static CeWithdraw GetByTid(string tid)
         {

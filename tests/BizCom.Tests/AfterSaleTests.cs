@@ -53,7 +53,7 @@ namespace BizCom.Tests
             Assert.NotNull(CeWithdraw.GetByTid("w17"));
             Assert.NotNull(CeWithdraw.GetByTidAndStatus("w17", 1));
             Assert.Null(CeWithdraw.GetByTidAndStatus("w17", 2));
-            CeWithdraw.Del(Database.Scalar("select id from CE_Withdraw where tid='w17'"));
+            CeWithdraw.Del("w17");
             Assert.Null(CeWithdraw.GetByTid("w17"));
             CeErpTradeSample sample = new CeErpTradeSample { ctid = "t17" };
             sample.Create();
