@@ -248,11 +248,11 @@ namespace BizCom
             for (int i = 0; i < lazArr.Length; i++)
             {
                 // Only a segment that contains "mm" after its first character is checked, and the
-                // band is read from two segments further on. When several segments match, the last
-                // one decides the band.
+                // band is read from two segments further on (牛皮纸 when there is none). When
+                // several segments match, the last one decides the band.
                 if (lazArr[i].IndexOf("mm") > 0)
                 {
-                    if (lazArr[i + 2].IndexOf("白卡纸") >= 0)
+                    if (i + 2 < lazArr.Length && lazArr[i + 2].IndexOf("白卡纸") >= 0)
                     {
                         band = "白卡纸";
                     }

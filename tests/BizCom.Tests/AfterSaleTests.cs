@@ -131,6 +131,9 @@ namespace BizCom.Tests
             new CeErpDesignerBill { tid = "r18c", designNum = 1, modifyNum = 1 }.Create();
             CeErpDesignerBill.updateBill("r18c", 29, "手提袋-300x200mm-200g-牛皮纸");
             Assert.Equal(8, CeErpDesignerBill.GetByTid("r18c").realPrice);
+            new CeErpDesignerBill { tid = "r18d", designNum = 2, modifyNum = 1 }.Create();
+            CeErpDesignerBill.updateBill("r18d", 29, "手提袋-300x200mm");
+            Assert.Equal(15, CeErpDesignerBill.GetByTid("r18d").realPrice);
         }
     }
 }
