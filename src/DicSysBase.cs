@@ -162,13 +162,14 @@ namespace BizCom
           
             StringBuilder sb = new StringBuilder();
 
-            sb.AppendFormat("declare @oldid int;");
+            sb.AppendFormat("declare @oldpath nvarchar(max);declare @newpath nvarchar(max);");
 
-            sb.AppendFormat("select @oldid=parentid from {1} where id={0} ;", nodeId, table);
+            sb.AppendFormat("select @oldpath=isnull(nullif(path,''),'|')+Convert(varchar,id)+'|' from {1} where id={0} ;", nodeId, table);
+            sb.AppendFormat("select @newpath=isnull(nullif(path,''),'|')+Convert(varchar,id)+'|' from {1} where id={0} ;", parentId, table);
 
-            sb.AppendFormat("update {2} set path=REPLACE(Path,@oldid,'{0}') where path like  '%|'+(select Convert(varchar,id) from {2} where ID={1})+'%|' or ID={1} ;", parentId, nodeId, table);
+            sb.AppendFormat("update {1} set path=REPLACE(Path,@oldpath,isnull(@newpath,'|')+'{0}|') where path like @oldpath+'%' ;", nodeId, table);
 
-            sb.AppendFormat("update {3} set parentid={0},sort={1} where id={2} ;", parentId, sort, nodeId, table);
+            sb.AppendFormat("update {3} set parentid={0},sort={1},path=isnull(@newpath,'') where id={2} ;", parentId, sort, nodeId, table);
 
                 TransExecuteNonQuery(sb.ToString());
 
@@ -470,6 +471,8 @@ namespace BizCom
 
                     }
 
+                    // later children of this row read the path it gets here
+                    drv.Row["path"] = path;
 
 
                     strUpdate.Append(

@@ -48,9 +48,12 @@ namespace BizCom.Tests
             CeErpOpt from = Node<CeErpOpt>("from", 0, "");
             CeErpOpt to = Node<CeErpOpt>("to", 0, "");
             CeErpOpt node = Node<CeErpOpt>("moved", from.ID, "|" + from.ID + "|");
+            CeErpOpt leaf = Node<CeErpOpt>("leaf", node.ID, "|" + from.ID + "|" + node.ID + "|");
             new CeErpOpt().TransModular(node.ID, to.ID, 5, "CE_ErpOpt");
             DataRow row = new CeErpOpt().GetDataTable("ID=" + node.ID).Rows[0];
             Assert.Equal(("|" + to.ID + "|", to.ID, 5), ((string)row["Path"], (int)row["ParentID"], (int)row["Sort"]));
+            new CeErpOpt().TransModular(to.ID, from.ID, 0, "CE_ErpOpt");   // a level deeper, with its subtree
+            Assert.Equal("|" + from.ID + "|" + to.ID + "|" + node.ID + "|", new CeErpOpt().GetParentPath(leaf.ID));
         }
 
         [Fact]
@@ -58,9 +61,11 @@ namespace BizCom.Tests
         {
             SConcealType root = Node<SConcealType>("root", 0, "");
             SConcealType child = Node<SConcealType>("child", root.ID, "");
+            SConcealType grandchild = Node<SConcealType>("grandchild", child.ID, "");
             SConcealType kept = Node<SConcealType>("kept", root.ID, "|kept|");
             DicSysBase.UpdatePath("S_ConcealType");
             Assert.Equal("|" + root.ID + "|", new SConcealType().GetParentPath(child.ID));
+            Assert.Equal("|" + root.ID + "|" + child.ID + "|", new SConcealType().GetParentPath(grandchild.ID));
             Assert.Equal("|kept|", new SConcealType().GetParentPath(kept.ID));
             Assert.Equal("", new SConcealType().GetParentPath(root.ID));
         }
