@@ -59,13 +59,12 @@ namespace BizCom
         }
 
         /// <summary>
-        /// Builds a fresh object rather than loading row "1", so any column not set here, such as
-        /// site_title and web_domain, is written back with its default. Clearing the cache before
-        /// saving makes the next read reload the list.
+        /// Loads row "1" and rewrites its white-list settings, so site_title and web_domain are
+        /// kept. Clearing the cache before saving makes the next read reload the list.
         /// </summary>
         public void Update(bool isOpenIpWiteList, string ipWiteList, string remark )
         {
-            SiteInfo obj = new SiteInfo();
+            SiteInfo obj = GetSiteInfoById("1") ?? new SiteInfo();
             obj.id = "1";
             obj.open_ip_white_list = isOpenIpWiteList ? 1 : 0;
             obj.ip_white_list = ipWiteList;

@@ -99,8 +99,9 @@ namespace BizCom.Tests
         [Fact]
         public void SiteSettingsAreRewrittenReadAndDeleted()
         {
+            SQLData.DbHelper.DbConn.ExecuteNonQuery("update SiteInfo set site_title='j20 title' where id='1'");
             new SiteInfo().Update(true, "8.8.*.*\n9.20.*.*", "j20");
-            Assert.Equal("j20", new SiteInfo().GetSiteInfoById("1").remark);
+            Assert.Equal(("j20", "j20 title"), (new SiteInfo().GetSiteInfoById("1").remark, new SiteInfo().GetSiteInfoById("1").site_title));
             Assert.Contains(new SiteInfo().GetSiteInfos(), s => s.id == "1");
             Assert.Equal("1", SiteInfo.GetSiteInfoByIp("9.20.*.*").id);
             Assert.True(SiteInfo.isPassIp("8.8.4.4"));
