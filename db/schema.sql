@@ -1145,7 +1145,6 @@ CREATE TABLE S_User (
     AddTime datetime,
     UserName nvarchar(200) DEFAULT '',
     Email nvarchar(200) DEFAULT '',
-    PassWord nvarchar(200) DEFAULT '',
     Ticket nvarchar(200) DEFAULT '',
     usermoney float DEFAULT 0
 )

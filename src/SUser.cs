@@ -158,6 +158,14 @@ namespace BizCom
             get { return _email; }
         }
 
+        private string _ticket = "";
+        [Property]
+        public string Ticket
+        {
+            set { _ticket = value; }
+            get { return _ticket; }
+        }
+
 
         #region ExtendMethod
         public static void Del(object id)
@@ -205,6 +213,7 @@ namespace BizCom
         public static void UserSave(SUser user, bool isFeed, string ip, string ticket)
         {
             user.LoginIP = ip;
+            user.Ticket = ticket;
             user.Create();
 
         }
@@ -332,13 +341,13 @@ namespace BizCom
 
         public static SUser GetUserByPassWord(string key, string passWrod)
         {
-            SUser user = FindFirst(Expression.Sql("(Mobile=? or Email=?) and PassWord=?", new object[] { key, key, passWrod }, new IType[] { NHibernateUtil.String, NHibernateUtil.String, NHibernateUtil.String }));
+            SUser user = FindFirst(Expression.Sql("(Mobile=? or Email=?) and lgPwd=?", new object[] { key, key, passWrod }, new IType[] { NHibernateUtil.String, NHibernateUtil.String, NHibernateUtil.String }));
             return user;
         }
 
         public static SUser GetUserByUserId(string UserId, string passWrod)
         {
-            SUser user = FindFirst(Expression.Sql("ID=? and PassWord=?", new object[] { UserId, passWrod }, new IType[] { NHibernateUtil.String, NHibernateUtil.String }));
+            SUser user = FindFirst(Expression.Sql("ID=? and lgPwd=?", new object[] { UserId, passWrod }, new IType[] { NHibernateUtil.String, NHibernateUtil.String }));
             return user;
         }
         public static SUser GetUserByUserId(string UserId)
@@ -417,6 +426,7 @@ namespace BizCom
             if (user == null) return null;
 
             user.LoginIP = ip;
+            user.Ticket = ticket;
             user.Update();
             return user;
         }

@@ -18,9 +18,9 @@ namespace BizCom.Tests
 
         static SUser Member(string name, string mobile, string email = "")
         {
-            SUser user = new SUser { lgName = name, lgPwd = "lg-" + name, NickName = name, Mobile = mobile, UserName = name, Email = email, unionid = "u-" + name, miniopenid = "o-" + name };
+            SUser user = new SUser { lgName = name, lgPwd = "pw-" + name, NickName = name, Mobile = mobile, UserName = name, Email = email, unionid = "u-" + name, miniopenid = "o-" + name };
             user.Create();
-            DbHelper.DbConn.ExecuteNonQuery("update S_User set PassWord='pw-" + name + "', Ticket='t-" + name + "', usermoney=12.5 where ID=" + user.ID);
+            DbHelper.DbConn.ExecuteNonQuery("update S_User set usermoney=12.5 where ID=" + user.ID);
             return user;
         }
 
@@ -76,8 +76,8 @@ namespace BizCom.Tests
         {
             SUser a = Member("j12a", "13800000012", "a@j12.test");
             SUser b = Member("j12b", "13900000012");
-            Assert.Equal(a.ID, SUser.Get("j12a", "lg-j12a").ID);
-            Assert.Equal("10.0.0.12", SUser.UserLogin("13800000012", "pw-j12a", "10.0.0.12", "").LoginIP);
+            Assert.Equal(a.ID, SUser.Get("j12a", "pw-j12a").ID);
+            Assert.Equal("10.0.0.12", SUser.UserLogin("13800000012", "pw-j12a", "10.0.0.12", "t-j12a").LoginIP);
             Assert.Equal("10.0.0.12", SUser.GetUserByUserId(a.ID.ToString()).LoginIP);
             Assert.Equal(a.ID, SUser.GetByWeixin("u-j12a").ID);
             Assert.Equal(b.ID, SUser.GetByWeixinMiniOpenId("none", "o-j12b").ID);
