@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 using Castle.ActiveRecord;
 using Castle.ActiveRecord.Framework;
 using NHibernate.Criterion;
@@ -13,7 +14,7 @@ namespace BizCom
 {
     public class ComBase<T> : ActiveRecordBase<T>
     {
-        private static readonly Dictionary<Type, string> _dicTable = new Dictionary<Type, string>();
+        private static readonly ConcurrentDictionary<Type, string> _dicTable = new ConcurrentDictionary<Type, string>();
         private static Object dicTable_Flag = 1;
         public static Object genCode = new Object();
         public static Object genCode2 = new Object();
@@ -53,7 +54,7 @@ namespace BizCom
                     if (!_dicTable.ContainsKey(lType))
                     {
                         ActiveRecordAttribute lAttr = (ActiveRecordAttribute)GetAttribute<ActiveRecordAttribute>(lType);
-                        _dicTable.Add(lType, lAttr.Table);
+                        _dicTable.TryAdd(lType, lAttr.Table);
                     }
                 }
             }
@@ -83,8 +84,8 @@ namespace BizCom
         public static string GetViewName()
         {
             string vname = GetName();
-            vname = Regex.Replace(vname, "X_", "view_", RegexOptions.IgnoreCase);
-            vname = Regex.Replace(vname, "S_", "view_", RegexOptions.IgnoreCase);
+            vname = Regex.Replace(vname, "^X_", "view_", RegexOptions.IgnoreCase);
+            vname = Regex.Replace(vname, "^S_", "view_", RegexOptions.IgnoreCase);
             return vname;
         }
         /// <summary>
@@ -102,7 +103,7 @@ namespace BizCom
                     if (!_dicTable.ContainsKey(lType))
                     {
                         ActiveRecordAttribute lAttr = (ActiveRecordAttribute)GetAttributeByView<ActiveRecordAttribute>(lType);
-                        _dicTable.Add(lType, lAttr.Table);
+                        _dicTable.TryAdd(lType, lAttr.Table);
                     }
                 }
             }
@@ -262,7 +263,7 @@ namespace BizCom
             if (obj != null && obj.ToString() != "")
             {
                 string value = obj.ToString();
-                value = value.Replace(tag + datetimestr, "");
+                value = value.Substring((tag + datetimestr).Length);
                 int next = Convert.ToInt32(value) + 1;
                 return tag + datetimestr + next.ToString().PadLeft(4, '0');
             }
@@ -279,7 +280,7 @@ namespace BizCom
             if (obj != null && obj.ToString() != "")
             {
                 string value = obj.ToString();
-                value = value.Replace(tag, "");
+                value = value.Substring(tag.Length);
                 int next = Convert.ToInt32(value) + 1;
                 return tag  + next.ToString().PadLeft(5, '0');
             }
@@ -296,7 +297,7 @@ namespace BizCom
             if (obj != null && obj.ToString() != "")
             {
                 string value = obj.ToString();
-                value = value.Replace(tag, "");
+                value = value.Substring(tag.Length);
                 int next = Convert.ToInt32(value) + 1;
                 return tag  + next.ToString().PadLeft(len, '0');
             }
