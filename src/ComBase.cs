@@ -53,7 +53,7 @@ namespace BizCom
                 {
                     if (!_dicTable.ContainsKey(lType))
                     {
-                        ActiveRecordAttribute lAttr = (ActiveRecordAttribute)GetAttribute<ActiveRecordAttribute>(lType);
+                        ActiveRecordAttribute lAttr = GetAttribute<ActiveRecordAttribute>(lType);
                         _dicTable.TryAdd(lType, lAttr.Table);
                     }
                 }
@@ -102,7 +102,7 @@ namespace BizCom
                 {
                     if (!_dicTable.ContainsKey(lType))
                     {
-                        ActiveRecordAttribute lAttr = (ActiveRecordAttribute)GetAttributeByView<ActiveRecordAttribute>(lType);
+                        ActiveRecordAttribute lAttr = GetAttributeByView<ActiveRecordAttribute>(lType);
                         _dicTable.TryAdd(lType, lAttr.Table);
                     }
                 }
@@ -273,7 +273,6 @@ namespace BizCom
 
         public static string CreateNoPrevCode(string field, string table, string tag)
         {
-            DateTime dt = DateTime.Now;
             string sql = string.Format("select isnull(max({1}),'') from {2} where {1} like '{0}%'", tag.Replace("'", "''"), field, table);
 
             object obj = ExecuteScalar(sql);
@@ -290,7 +289,6 @@ namespace BizCom
 
         public static string AutoCode(string field, string table, string tag,int len)
         {
-            DateTime dt = DateTime.Now;
             string sql = string.Format("select isnull(max({1}),'') from {2} where {1} like '{0}%'", tag.Replace("'", "''"), field, table);
 
             object obj = ExecuteScalar(sql);
@@ -381,8 +379,7 @@ namespace BizCom
 
         public static T Get(object id)
         {
-            int id2 = Convert.ToInt32(id);
-            return FindFirst(Restrictions.Eq("ID", id2));
+            return FindFirst(Restrictions.Eq("ID", Convert.ToInt32(id)));
         }
         public static DataSet ExecuteDataset(string sql)
         {

@@ -329,11 +329,7 @@ namespace BizCom
 
             string sql = "select Name from {0} where ID={1}";
 
-            object pName =
-
-            DbConn.ExecuteScalar(string.Format(sql, TName, pId));
-
-            return pName;
+            return DbConn.ExecuteScalar(string.Format(sql, TName, pId));
 
         }
 
@@ -345,11 +341,7 @@ namespace BizCom
 
             string sql = "select Path from {0} where ID={1}";
 
-            object pName =
-
-            DbConn.ExecuteScalar(string.Format(sql, TName, pId));
-
-            return pName;
+            return DbConn.ExecuteScalar(string.Format(sql, TName, pId));
 
         }
 
@@ -394,11 +386,7 @@ namespace BizCom
 
             string sql = "select {0} from {1} where Name='{2}'";
 
-            object pName =
-
-            DbConn.ExecuteScalar(string.Format(sql, field, table, name == null ? null : name.Replace("'", "''")));
-
-            return pName;
+            return DbConn.ExecuteScalar(string.Format(sql, field, table, name == null ? null : name.Replace("'", "''")));
 
         }
 
