@@ -242,17 +242,17 @@ namespace BizCom
         {
             if (tid.Length <= 0)
                 return;
-            string[] lazArr = bz.Split('-');
+            string[] segments = bz.Split('-');
             
             string band = "";
-            for (int i = 0; i < lazArr.Length; i++)
+            for (int i = 0; i < segments.Length; i++)
             {
                 // Only a segment that contains "mm" after its first character is checked, and the
                 // band is read from two segments further on (牛皮纸 when there is none). When
                 // several segments match, the last one decides the band.
-                if (lazArr[i].IndexOf("mm") > 0)
+                if (segments[i].IndexOf("mm") > 0)
                 {
-                    if (i + 2 < lazArr.Length && lazArr[i + 2].IndexOf("白卡纸") >= 0)
+                    if (i + 2 < segments.Length && segments[i + 2].IndexOf("白卡纸") >= 0)
                     {
                         band = "白卡纸";
                     }

@@ -88,10 +88,10 @@ namespace BizCom
         /// <param name="v"></param>
         public static void SaveOrgPermission(string oId, string v)
         {
-            StringBuilder Scriptbuae = new StringBuilder();
+            StringBuilder strSql = new StringBuilder();
             // The delete runs first in the same batch, so a save replaces the department's rows
             // rather than adding to them. Post rows (PostID not 0) are left alone.
-            Scriptbuae.AppendFormat("delete from Ce_ErpPermission where OrgID={0} and PostID=0 ;", Convert.ToInt64(oId));
+            strSql.AppendFormat("delete from Ce_ErpPermission where OrgID={0} and PostID=0 ;", Convert.ToInt64(oId));
             // An empty v leaves only the delete, which clears every module from the department. A
             // null v throws before anything runs.
             if (v.Length > 0)
@@ -102,13 +102,13 @@ namespace BizCom
                     // Each item is parsed as a long, so an empty piece such as the one after a
                     // trailing comma in "3,5," throws and nothing runs. Duplicate ids are inserted
                     // twice.
-                    Scriptbuae.AppendFormat("insert into Ce_ErpPermission(OrgID,ModularID) Values({0},{1}); ", Convert.ToInt64(oId), Convert.ToInt64(item));
+                    strSql.AppendFormat("insert into Ce_ErpPermission(OrgID,ModularID) Values({0},{1}); ", Convert.ToInt64(oId), Convert.ToInt64(item));
                 }
             }
             // Any exception from the batch is rethrown unchanged.
             try
             {
-                DbConn.ExecuteNonQuery(Scriptbuae.ToString());
+                DbConn.ExecuteNonQuery(strSql.ToString());
             }
             catch
             {
@@ -124,10 +124,10 @@ namespace BizCom
         /// <param name="v"></param>
         public static void SavePostPermission(string pId, string oId, string v)
         {
-            StringBuilder Scriptbuae = new StringBuilder();
+            StringBuilder strSql = new StringBuilder();
             // Clears only this post's rows inside this department before adding the new set.
             // Department rows and other posts stay as they are.
-            Scriptbuae.AppendFormat("delete from Ce_ErpPermission where OrgID={0} and PostID={1} ;", Convert.ToInt64(oId), Convert.ToInt64(pId));
+            strSql.AppendFormat("delete from Ce_ErpPermission where OrgID={0} and PostID={1} ;", Convert.ToInt64(oId), Convert.ToInt64(pId));
             if (v.Length > 0)
             {
                 // A value of "4,9" gives one delete and two inserts, and all of them are sent as
@@ -135,12 +135,12 @@ namespace BizCom
                 string[] List = v.Split(',');
                 foreach (string item in List)
                 {
-                    Scriptbuae.AppendFormat("insert into Ce_ErpPermission(OrgID,PostID,ModularID) Values({0},{1},{2}); ", Convert.ToInt64(oId), Convert.ToInt64(pId), Convert.ToInt64(item));
+                    strSql.AppendFormat("insert into Ce_ErpPermission(OrgID,PostID,ModularID) Values({0},{1},{2}); ", Convert.ToInt64(oId), Convert.ToInt64(pId), Convert.ToInt64(item));
                 }
             }
             try
             {
-                DbConn.ExecuteNonQuery(Scriptbuae.ToString());
+                DbConn.ExecuteNonQuery(strSql.ToString());
             }
             catch
             {
