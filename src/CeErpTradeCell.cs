@@ -720,7 +720,6 @@ namespace BizCom
                 // Any ctid containing "S_" anywhere, not only as a prefix, is skipped and never
                 // recorded in S_BuChaJia.
                 if (ctid.IndexOf("S_") != -1) return;//子单不查
-                StringBuilder sb = new StringBuilder();
 
                 string ptid = ctid;
                 // The test looks for "C1" anywhere but only "C1_" is stripped, so a ctid holding

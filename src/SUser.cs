@@ -262,9 +262,8 @@ namespace BizCom
 
         public static bool CheckExitsByWhere(string sWhere, string parms)
         {
-            string where = sWhere;
             string[] values = parms.Split(',');
-            return Exists(where, values);
+            return Exists(sWhere, values);
         }
 
         public static bool CheckExits(string fieldName, string fieldValue)
@@ -382,7 +381,6 @@ namespace BizCom
         /// </summary>
         public static string VerifyMobile(int userId, string mobile, string verifyCode)
         {
-            string result = "";
             SqlParameter[] parms = new SqlParameter[]{
                 new SqlParameter("@userId", SqlDbType.Int, 4),
                 new SqlParameter("@mobile", SqlDbType.VarChar, 20),
@@ -394,8 +392,7 @@ namespace BizCom
             parms[2].Value = verifyCode;
             parms[3].Direction = ParameterDirection.Output;
             DbConn.ExecuteScalar(CommandType.StoredProcedure, "sp_VerifyMobile", parms);
-            result = parms[3].Value.ToString();
-            return result;
+            return parms[3].Value.ToString();
         }
 
         /// <summary>
@@ -403,7 +400,6 @@ namespace BizCom
         /// </summary>
         public static string SendSmsVerify(int userId, string mobile, string verifyCode)
         {
-            string result = "";
             SqlParameter[] parms = new SqlParameter[]{
                 new SqlParameter("@userId", SqlDbType.Int, 4),
                 new SqlParameter("@mobile", SqlDbType.VarChar, 20),
@@ -415,8 +411,7 @@ namespace BizCom
             parms[2].Value = verifyCode;
             parms[3].Direction = ParameterDirection.Output;
             DbConn.ExecuteScalar(CommandType.StoredProcedure, "sp_SendSms", parms);
-            result = parms[3].Value.ToString();
-            return result;
+            return parms[3].Value.ToString();
         }
 
         public static SUser UserLogin(string key, string passWrod, string ip, string ticket)

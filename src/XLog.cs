@@ -78,9 +78,8 @@ namespace BizCom
                 log.AddTime = DateTime.Now;
                 log.Create();
             }
-            catch (Exception ex)
+            catch
             {
-                string msg = ex.Message;
             }
         }
         public static void SaveLog(int userID, string message, Exception ex1)
