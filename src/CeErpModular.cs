@@ -138,7 +138,6 @@ namespace BizCom
             DataRow row0 = dtable.Rows[0];
             string pId = row0["ParentID"].ToString();
 
-            sb = new StringBuilder();
             sb.AppendFormat("select OrgID,postid from CE_ErpPermission where OrgID>0 and ModularID={0} group by orgid,postid;", pId);
             dtable = DbConn.ExecuteDataset(sb.ToString()).Tables[0];
 

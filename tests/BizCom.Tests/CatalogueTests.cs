@@ -127,7 +127,7 @@ namespace BizCom.Tests
         public void ProductCategoryNamesItsValues()
         {
             Assert.Equal("现货类", BizCom.Enum.ProductCategory.getText(BizCom.Enum.ProductCategory.xianHuo));
-            Assert.Equal("电子文件", BizCom.Enum.ProductCategory.getText(3));
+            Assert.Equal("电子文件", BizCom.Enum.ProductCategory.getText(BizCom.Enum.ProductCategory.dianZiWenJian));
             Assert.Throws<KeyNotFoundException>(() => BizCom.Enum.ProductCategory.getText(9));
         }
     }
