@@ -550,30 +550,31 @@ namespace SqlServerStandIn
             public void Value(ColType type, object value)
             {
                 if (value is DBNull) value = null;
+                if (value == null)
+                {
+                    // A null is length 0 for the fixed-size types and the PLP null marker for nvarchar(max).
+                    if (type == ColType.NVarChar) Bytes(BitConverter.GetBytes(ulong.MaxValue)); else Byte(0);
+                    return;
+                }
                 switch (type)
                 {
                     case ColType.Int:
-                        if (value == null) { Byte(0); return; }
                         Byte(4);
                         Int(Convert.ToInt32(value, CultureInfo.InvariantCulture));
                         return;
                     case ColType.BigInt:
-                        if (value == null) { Byte(0); return; }
                         Byte(8);
                         Bytes(BitConverter.GetBytes(Convert.ToInt64(value, CultureInfo.InvariantCulture)));
                         return;
                     case ColType.Bit:
-                        if (value == null) { Byte(0); return; }
                         Byte(1);
                         Byte((byte)(Convert.ToInt64(value, CultureInfo.InvariantCulture) != 0 ? 1 : 0));
                         return;
                     case ColType.Float:
-                        if (value == null) { Byte(0); return; }
                         Byte(8);
                         Bytes(BitConverter.GetBytes(Convert.ToDouble(value, CultureInfo.InvariantCulture)));
                         return;
                     case ColType.DateTime:
-                        if (value == null) { Byte(0); return; }
                         DateTime d = value is DateTime dt ? dt : DateTime.Parse((string)value, CultureInfo.InvariantCulture);
                         int days = (d.Date - new DateTime(1900, 1, 1)).Days;
                         long ticks = (long)Math.Round(d.TimeOfDay.Ticks / (TimeSpan.TicksPerSecond / 300.0));
@@ -583,7 +584,6 @@ namespace SqlServerStandIn
                         Bytes(BitConverter.GetBytes((uint)ticks));
                         return;
                     default:
-                        if (value == null) { Bytes(BitConverter.GetBytes(ulong.MaxValue)); return; }
                         string str = value is double f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture);
                         byte[] data = Encoding.Unicode.GetBytes(str);
                         Bytes(BitConverter.GetBytes((ulong)data.Length));
